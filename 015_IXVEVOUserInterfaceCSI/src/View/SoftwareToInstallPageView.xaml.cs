@@ -1,0 +1,22 @@
+using IXVEVO.UserInterface.CSI.Localization;
+using IXVEVO.UserInterface.CSI.ViewModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+
+namespace IXVEVO.UserInterface.CSI.View
+{
+    /// <summary>
+    /// Interaction logic for SoftwareToInstallPageView.xaml
+    /// </summary>
+    public partial class SoftwareToInstallPageView : UserControl
+    {
+        /// <summary>
+        /// View for choosing the software to install; the code-behind only loads the XAML.
+        /// </summary>
+        public SoftwareToInstallPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace IXVEVO.UserInterface.CSI.View {
+    using System.Windows.Controls;
+    
+    
+    /// <summary>
+    /// WPSAttemptConnectPageView
+    /// </summary>
+    public partial class WPSAttemptConnectPageView : UserControl {
+        
+        /// <summary>
+        /// WPSAttemptConnectPageView
+        /// </summary>
+        public WPSAttemptConnectPageView() {
+            // Loads the XAML layout; this view holds no logic of its own.
+            this.InitializeComponent();
+        }
+    }
+}

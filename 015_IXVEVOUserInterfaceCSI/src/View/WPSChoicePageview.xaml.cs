@@ -1,0 +1,18 @@
+namespace IXVEVO.UserInterface.CSI.View {
+    using System.Windows.Controls;
+    
+    
+    /// <summary>
+    /// WPSChoicePageView
+    /// </summary>
+    public partial class WPSChoicePageView : UserControl {
+        
+        /// <summary>
+        /// WPSChoicePageView
+        /// </summary>
+        public WPSChoicePageView() {
+            // Loads the XAML layout; this view holds no logic of its own.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace IXVEVO.UserInterface.CSI.View {
+    using System.Windows.Controls;
+    
+    
+    /// <summary>
+    /// WPSRouterButtonPageView
+    /// </summary>
+    public partial class WPSRouterButtonPageView : UserControl {
+        
+        /// <summary>
+        /// WPSRouterButtonPageView
+        /// </summary>
+        public WPSRouterButtonPageView() {
+            // Loads the XAML layout; this view holds no logic of its own.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UIStrings = IXVEVO.UserInterface.CSI.ContentStrings.UIStrings;
+using Microsoft.Win32;
+using System.Windows;
+using System.Windows.Controls;
+using IXVEVO.DeviceAutomation;
+using System.Windows.Threading;
+
+namespace IXVEVO.UserInterface.CSI.View
+{
+    /// <summary>
+    /// Interaction logic for WSOWConfirmationPageView.xaml
+    /// </summary>
+    public partial class WSOWConfirmationPageView : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML; the Yes and No radio buttons have no handlers in this file.
+        /// </summary>
+        public WSOWConfirmationPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using UIStrings = IXVEVO.UserInterface.CSI.ContentStrings.UIStrings;
+using Microsoft.Win32;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using IXVEVO.DeviceAutomation;
+
+namespace IXVEVO.UserInterface.CSI.View
+{
+    /// <summary>
+    /// Interaction logic for WSOptInPageView.xaml
+    /// </summary>
+    public partial class WSOptInPageView : UserControl
+    {
+        /// <summary>
+        /// InitializeComponent loads the XAML and creates the named radio buttons and links; this
+        /// page has no other code-behind.
+        /// </summary>
+        public WSOptInPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}

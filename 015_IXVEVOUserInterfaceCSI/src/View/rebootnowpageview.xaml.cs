@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+
+namespace IXVEVO.UserInterface.CSI.View
+{
+    /// <summary>
+    /// Interaction logic for RebootNowPageView.xaml
+    /// </summary>
+    public partial class RebootNowPageView : UserControl
+    {
+        /// <summary>
+        /// Loads RebootNowPageView.xaml; named elements stay null until this runs.
+        /// </summary>
+        public RebootNowPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}
