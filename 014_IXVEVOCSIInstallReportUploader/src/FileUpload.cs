@@ -130,13 +130,14 @@ namespace IXVEVO.CSI.InstallReportUploader
             }
             finally
             {
-                // Both COM references are released whether the upload succeeded, failed or threw.
-                if (copyJob != null)
+                // Both COM references are released whether the upload succeeded, failed or threw;
+                // only a COM object can be released.
+                if (copyJob != null && Marshal.IsComObject(copyJob))
                 {
                     Marshal.ReleaseComObject(copyJob);
                 }
 
-                if (copyManager != null)
+                if (copyManager != null && Marshal.IsComObject(copyManager))
                 {
                     Marshal.ReleaseComObject(copyManager);
                 }

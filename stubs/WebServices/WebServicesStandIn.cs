@@ -1,0 +1,232 @@
+// STAND-IN for the maker's web services (see Program.cs): one HttpListener on 127.0.0.1.
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using System.Xml.Linq;
+
+namespace WebServices
+{
+    /// <summary>
+    /// Serves the catalog and file transfer SOAP operations from catalog.xml and stores uploads.
+    /// </summary>
+    public class WebServicesStandIn
+    {
+        private const string SoapNamespace = "http://schemas.xmlsoap.org/soap/envelope/";
+        private const string ServiceNamespace = "http://tempuri.org/";
+        private const string RuleNamespace = "http://www.hp.com/schemas/imaging/con/webinstallupdate/2011/06/14";
+        private const string RuleAlphabet = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789abcdefghijklmnopqrstuvwxyz!.";
+        private const string WebInstallContentType = "23001";
+
+        private readonly HttpListener m_listener = new HttpListener();
+        private readonly string m_dataFolder;
+
+        public WebServicesStandIn(int port, string dataFolder)
+        {
+            m_dataFolder = dataFolder;
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            m_listener.Prefixes.Add(BaseUrl);
+        }
+
+        /// <summary>
+        /// The address the services answer on, ending with '/'.
+        /// </summary>
+        public string BaseUrl { get; private set; }
+
+        /// <summary>
+        /// Where uploaded files are stored.
+        /// </summary>
+        public string UploadFolder
+        {
+            get { return Path.Combine(m_dataFolder, "uploads"); }
+        }
+
+        public void Start()
+        {
+            m_listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        public void Stop()
+        {
+            m_listener.Close();
+        }
+
+        private void Serve()
+        {
+            while (m_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = m_listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                try
+                {
+                    Handle(context);
+                }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine("{0} {1}: {2}", context.Request.HttpMethod, context.Request.Url, ex.Message);
+                    Reply(context, 500, "text/plain", ex.Message);
+                }
+            }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
+            HttpListenerRequest request = context.Request;
+            string path = request.Url.AbsolutePath;
+            Console.WriteLine("{0} {1}", request.HttpMethod, path);
+            if (request.HttpMethod == "POST" && path.EndsWith(".asmx", StringComparison.OrdinalIgnoreCase))
+            {
+                XDocument soap;
+                using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
+                {
+                    soap = XDocument.Parse(reader.ReadToEnd());
+                }
+                XElement call = soap.Root.Element(XName.Get("Body", SoapNamespace)).Elements().First();
+                Reply(context, 200, "text/xml; charset=utf-8", SoapResponse(call.Name.LocalName, Answer(call)).ToString());
+            }
+            else if (request.HttpMethod == "PUT" && path.StartsWith("/Upload/", StringComparison.OrdinalIgnoreCase))
+            {
+                string name = Uri.UnescapeDataString(path.Substring("/Upload/".Length));
+                if (name.Length == 0 || name.IndexOfAny(new[] { '/', '\\' }) >= 0 || name.Contains(".."))
+                {
+                    Reply(context, 400, "text/plain", "bad upload name");
+                    return;
+                }
+                Directory.CreateDirectory(UploadFolder);
+                using (FileStream file = File.Create(Path.Combine(UploadFolder, name)))
+                {
+                    request.InputStream.CopyTo(file);
+                }
+                Reply(context, 201, "text/plain", "stored " + name);
+            }
+            else
+            {
+                Reply(context, 404, "text/plain", "not found");
+            }
+        }
+
+        /// <summary>
+        /// The result element of one SOAP call, or null when the service has no answer.
+        /// </summary>
+        private XElement Answer(XElement call)
+        {
+            XElement data = XElement.Load(Path.Combine(m_dataFolder, "catalog.xml"));
+            Func<string, string> arg = name => (string)call.Element(XName.Get(name, ServiceNamespace));
+            switch (call.Name.LocalName)
+            {
+                case "GetOSLanguageCountryId":
+                    XElement language = data.Elements("Language").FirstOrDefault(l => (string)l.Attribute("Code") == arg("Language"));
+                    XElement country = data.Elements("Country").FirstOrDefault(c => (string)c.Attribute("Code") == arg("Country"));
+                    if (language == null || country == null)
+                    {
+                        return null;
+                    }
+                    return Result(call, new XElement(Name("LanguageId"), (string)language.Attribute("Id")),
+                        new XElement(Name("CountryId"), (string)country.Attribute("Id")),
+                        new XElement(Name("OSId"), (string)data.Element("OS").Attribute("Id")));
+
+                case "GetCatalogByOid":
+                    bool webInstall = arg("ContentTypes") == WebInstallContentType;
+                    XElement[] packages = data.Elements("Product").Select(p => webInstall ? WebInstallPackage(p) : ContentPackage(p)).ToArray();
+                    return Result(call, new XElement(Name("Count"), packages.Length), new XElement(Name("Packages"), packages));
+
+                case "GetUploadContent":
+                    XElement product = data.Elements("Product").FirstOrDefault(p => (string)p.Attribute("ContentId") == arg("ContentIds"));
+                    if (product == null)
+                    {
+                        return Result(call);
+                    }
+                    return Result(call, new XElement(Name("Contents"), new XElement(Name("UploadFile"),
+                        new XElement(Name("UploadFilePath"), (string)product.Attribute("UploadFile")))));
+
+                default:
+                    throw new InvalidOperationException("unknown operation " + call.Name.LocalName);
+            }
+        }
+
+        /// <summary>
+        /// A web-install package: its rule names the product.
+        /// </summary>
+        private static XElement WebInstallPackage(XElement product)
+        {
+            string rule = new XElement(XName.Get("WebInstallUpdate", RuleNamespace),
+                new XElement(XName.Get("ProductName", RuleNamespace), (string)product.Attribute("Name"))).ToString(SaveOptions.DisableFormatting);
+            return new XElement(Name("Package"),
+                new XElement(Name("Id"), (string)product.Attribute("PackageId")),
+                new XElement(Name("Rule"), new XElement(Name("RuleScript"), EncodeRule(rule))),
+                new XElement(Name("Content"), new XElement(Name("ContentId"), (string)product.Attribute("PackageId")),
+                    new XElement(Name("ContentTitle"), (string)product.Attribute("Name"))));
+        }
+
+        /// <summary>
+        /// The package of a product's content: its title is the web-install package's Id.
+        /// </summary>
+        private static XElement ContentPackage(XElement product)
+        {
+            return new XElement(Name("Package"),
+                new XElement(Name("Id"), (string)product.Attribute("ContentId")),
+                new XElement(Name("Content"), new XElement(Name("ContentId"), (string)product.Attribute("ContentId")),
+                    new XElement(Name("ContentTitle"), (string)product.Attribute("PackageId"))));
+        }
+
+        /// <summary>
+        /// Encodes the rule XML in the catalog's 64-character alphabet, three characters to four,
+        /// padded with spaces to whole groups.
+        /// </summary>
+        public static string EncodeRule(string rule)
+        {
+            while (rule.Length % 3 != 0)
+            {
+                rule += " ";
+            }
+            StringBuilder encoded = new StringBuilder();
+            for (int i = 0; i < rule.Length; i += 3)
+            {
+                int c0 = rule[i], c1 = rule[i + 1], c2 = rule[i + 2];
+                encoded.Append(RuleAlphabet[c0 >> 2]);
+                encoded.Append(RuleAlphabet[((c0 & 3) << 4) | (c1 >> 4)]);
+                encoded.Append(RuleAlphabet[((c1 & 15) << 2) | (c2 >> 6)]);
+                encoded.Append(RuleAlphabet[c2 & 63]);
+            }
+            return encoded.ToString();
+        }
+
+        private static XName Name(string localName)
+        {
+            return XName.Get(localName, ServiceNamespace);
+        }
+
+        private static XElement Result(XElement call, params object[] content)
+        {
+            return new XElement(Name(call.Name.LocalName + "Result"), content);
+        }
+
+        private static XDocument SoapResponse(string operation, XElement result)
+        {
+            return new XDocument(new XElement(XName.Get("Envelope", SoapNamespace),
+                new XElement(XName.Get("Body", SoapNamespace),
+                    new XElement(Name(operation + "Response"), result))));
+        }
+
+        private static void Reply(HttpListenerContext context, int status, string contentType, string body)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(body);
+            context.Response.StatusCode = status;
+            context.Response.ContentType = contentType;
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+    }
+}
