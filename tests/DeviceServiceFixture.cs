@@ -21,18 +21,24 @@ namespace FrontEnd.Tests
             Directory.CreateDirectory(Folder);
             string printers = Path.Combine(Folder, "printers.xml");
             File.WriteAllText(printers,
-                "<Printers>" +
-                "<Printer Name='Alpha Office' Driver='" + DriverA + "' Port='IP_127.0.0.21' Model='Alpha' SerialNumber='S21' Networked='true' Address='127.0.0.21' />" +
-                "<Printer Name='Alpha Lab' Driver='" + DriverA + "' Port='IP_127.0.0.22' Model='Alpha' SerialNumber='S22' Networked='true' Address='127.0.0.22' />" +
+                "<Printers Pages='" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "pages") + "' ProtectedPage='security.htm'>" +
+                "<Printer Name='Alpha Office' Driver='" + DriverA + "' Port='IP_127.0.0.21' Model='Alpha' SerialNumber='S21' Networked='true' Address='127.0.0.21' User='admin' Password='pw21' />" +
+                "<Printer Name='Alpha Lab' Driver='" + DriverA + "' Port='IP_127.0.0.22' Model='Alpha' SerialNumber='S22' Networked='true' Address='127.0.0.22' User='admin' Password='pw22' />" +
                 "<Printer Name='Beta Desk' Driver='" + DriverB + "' Port='USB001' Model='Beta' SerialNumber='S31' Networked='false' Address='' />" +
                 "</Printers>");
             Service = new DeviceServiceStandIn(printers);
             Service.Publish(ConfigurationManager.AppSettings["BeldaFenServicePortName"], ObjectUri);
+            Service.StartPrinters(WebPort);
         }
 
         public string Folder { get; private set; }
 
         public DeviceServiceStandIn Service { get; private set; }
+
+        public static int WebPort
+        {
+            get { return int.Parse(ConfigurationManager.AppSettings["PrinterWebPort"]); }
+        }
 
         public string ObjectUri
         {
@@ -41,6 +47,7 @@ namespace FrontEnd.Tests
 
         public void Dispose()
         {
+            Service.StopPrinters();
             Directory.Delete(Folder, true);
         }
     }

@@ -1,8 +1,11 @@
 // STAND-IN for the device service (a Windows service) and the printers it finds, which this
 // machine does not have. It publishes the service's InitializationMessage over .NET Remoting on
-// an IPC channel and answers ReturnDeviceList from a data file of printers.
+// an IPC channel and answers ReturnDeviceList from a data file of printers. Each networked
+// printer that is on serves its web pages on its own loopback address (PrinterWeb).
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
@@ -19,6 +22,7 @@ namespace DeviceService
     {
         private readonly string m_printersFile;
         private readonly InitializationMessage m_message = new InitializationMessage();
+        private readonly List<PrinterWeb> m_webs = new List<PrinterWeb>();
 
         public DeviceServiceStandIn(string printersFile)
         {
@@ -33,6 +37,36 @@ namespace DeviceService
         {
             ChannelServices.RegisterChannel(new IpcServerChannel("device service", portName), false);
             RemotingServices.Marshal(m_message, objectUri);
+        }
+
+        /// <summary>
+        /// Starts the web server of each networked printer that is on, on its address and
+        /// webPort, serving the pages folder the data file names.
+        /// </summary>
+        public void StartPrinters(int webPort)
+        {
+            XElement data = XElement.Load(m_printersFile);
+            string pages = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_printersFile)), (string)data.Attribute("Pages"));
+            foreach (XElement printer in Printers.Where(p => (bool)p.Attribute("Networked") && IsOn(p)))
+            {
+                PrinterWeb web = new PrinterWeb(printer, webPort, pages, (string)data.Attribute("ProtectedPage"));
+                web.Start();
+                m_webs.Add(web);
+            }
+        }
+
+        /// <summary>
+        /// Stops the printers' web servers.
+        /// </summary>
+        public void StopPrinters()
+        {
+            m_webs.ForEach(web => web.Stop());
+            m_webs.Clear();
+        }
+
+        private static bool IsOn(XElement printer)
+        {
+            return (bool?)printer.Attribute("On") ?? true;
         }
 
         /// <summary>
@@ -68,7 +102,7 @@ namespace DeviceService
                 ListOfDevices.Add(new PRINTER_INFORMATION_TRANSPORT_STRUCT
                 {
                     GUID = (string)printer.Attribute("SerialNumber"),
-                    Connected = true,
+                    Connected = IsOn(printer),
                     IsNetworked = (bool)printer.Attribute("Networked"),
                     szPrinterName = (string)printer.Attribute("Name"),
                     szDriverName = (string)printer.Attribute("Driver"),
