@@ -9,6 +9,7 @@ using RALNELIA.Resources;
 using System.IO;
 using System.Xml.Serialization;
 using RALNELIA.UIData;
+using Com.HP.EVRARIA.HPLJUTBES;
 using Com.HP.App.HPTools;
 using System.Windows.Threading;
 using System.Security.AccessControl;
@@ -76,6 +77,7 @@ namespace RALNELIA
             if(runFlag == false)
             {
                Trace.WriteLine(@"UI Main: not first instance running, return");
+               Application.Current.Shutdown();
                return;
             }
            

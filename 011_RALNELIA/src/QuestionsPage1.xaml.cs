@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using System.Globalization;
@@ -86,11 +87,33 @@ namespace RALNELIA
             }
 
 
+            // The other questions: the select prompt (value 0), then each choice of its enum
+            FillChoices(WhereBoxChoices, typeof(WhereTypes), "WhereType", v => new ComboBoxData { WhereType = (WhereTypes)v });
+            FillChoices(PrintersBoxChoices, typeof(PrintersTypes), "PrintersType", v => new ComboBoxData { PrintersType = (PrintersTypes)v });
+            FillChoices(PeopleBoxChoices, typeof(PeopleTypes), "PeopleType", v => new ComboBoxData { PeopleType = (PeopleTypes)v });
+            FillChoices(UsedBoxChoices, typeof(UsedTypes), "UsedType", v => new ComboBoxData { UsedType = (UsedTypes)v });
+            FillChoices(IndustryBoxChoices, typeof(IndustryTypes), "IndustryType", v => new ComboBoxData { IndustryType = (IndustryTypes)v });
+
             // Raises SelectionChanged, which is ignored because initForm is still true.
             WhatIsLocationBoxChoices.SelectedIndex = 0;
             WhatIsLocationBoxChoices.SelectedItem = 0;
             initForm = false;
             return true;
+        }
+
+        /// <summary>
+        /// Adds the prompt and one item per member of choices, shown by its localized description;
+        /// the selected value is the member's number, read from the item's ComboBoxData.
+        /// </summary>
+        private static void FillChoices(ComboBox box, Type choices, string valueProperty, Func<int, ComboBoxData> data)
+        {
+            box.SelectedValuePath = "Tag." + valueProperty;
+            box.Items.Add(new ComboBoxItem { Content = RALNELIA.Resources.Resource.SelectText, Tag = data(0) });
+            foreach (FieldInfo choice in choices.GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                LocalizableDescriptionAttribute description = (LocalizableDescriptionAttribute)choice.GetCustomAttributes(typeof(LocalizableDescriptionAttribute), false)[0];
+                box.Items.Add(new ComboBoxItem { Content = description.Description, Tag = data((int)choice.GetValue(null)) });
+            }
         }
 
         private void hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)

@@ -11,7 +11,7 @@ using System.Xml.Linq;
 namespace DeviceService
 {
     /// <summary>
-    /// Serves the pages folder on the printer's address. ${Attribute} in a page is the printer's
+    /// Serves the pages folder on the printer's address. ${Attribute} in a page or XML file is the printer's
     /// attribute from the data file, or a value a form posted to the printer; a POST stores the
     /// form's values and answers with the page. The protected page asks for Basic credentials,
     /// the printer's User and Password.
@@ -102,14 +102,15 @@ namespace DeviceService
                 }
             }
             byte[] body;
-            if (name.EndsWith(".htm") || name.EndsWith(".html"))
+            bool html = name.EndsWith(".htm") || name.EndsWith(".html");
+            if (html || name.EndsWith(".xml"))
             {
-                response.ContentType = "text/html; charset=utf-8";
+                response.ContentType = html ? "text/html; charset=utf-8" : "text/xml; charset=utf-8";
                 body = Encoding.UTF8.GetBytes(Regex.Replace(File.ReadAllText(file), @"\$\{(\w+)\}", Fill));
             }
             else
             {
-                response.ContentType = name.EndsWith(".xml") ? "text/xml" : name.EndsWith(".csv") ? "text/csv" : "application/octet-stream";
+                response.ContentType = "application/octet-stream";
                 body = File.ReadAllBytes(file);
             }
             response.ContentLength64 = body.Length;

@@ -11,7 +11,8 @@ using System.Xml.Linq;
 namespace WebServices
 {
     /// <summary>
-    /// Serves the catalog and file transfer SOAP operations from catalog.xml and stores uploads.
+    /// Serves the catalog and file transfer SOAP operations from catalog.xml and stores uploads:
+    /// install reports PUT to /Upload/name, usage-study data POSTed to /UsageStudy/Upload?file=name.
     /// </summary>
     public class WebServicesStandIn
     {
@@ -42,6 +43,14 @@ namespace WebServices
         public string UploadFolder
         {
             get { return Path.Combine(m_dataFolder, "uploads"); }
+        }
+
+        /// <summary>
+        /// Where the usage-study uploads are stored.
+        /// </summary>
+        public string UsageFolder
+        {
+            get { return Path.Combine(m_dataFolder, "usage"); }
         }
 
         public void Start()
@@ -97,23 +106,34 @@ namespace WebServices
             }
             else if (request.HttpMethod == "PUT" && path.StartsWith("/Upload/", StringComparison.OrdinalIgnoreCase))
             {
-                string name = Uri.UnescapeDataString(path.Substring("/Upload/".Length));
-                if (name.Length == 0 || name.IndexOfAny(new[] { '/', '\\' }) >= 0 || name.Contains(".."))
-                {
-                    Reply(context, 400, "text/plain", "bad upload name");
-                    return;
-                }
-                Directory.CreateDirectory(UploadFolder);
-                using (FileStream file = File.Create(Path.Combine(UploadFolder, name)))
-                {
-                    request.InputStream.CopyTo(file);
-                }
-                Reply(context, 201, "text/plain", "stored " + name);
+                Store(context, UploadFolder, Uri.UnescapeDataString(path.Substring("/Upload/".Length)), 201);
+            }
+            else if (request.HttpMethod == "POST" && path.Equals("/UsageStudy/Upload", StringComparison.OrdinalIgnoreCase))
+            {
+                Store(context, UsageFolder, request.QueryString["file"] ?? string.Empty, 200);
             }
             else
             {
                 Reply(context, 404, "text/plain", "not found");
             }
+        }
+
+        /// <summary>
+        /// Stores the request's body as folder/name; a name that is not a plain file name is refused.
+        /// </summary>
+        private static void Store(HttpListenerContext context, string folder, string name, int status)
+        {
+            if (name.Length == 0 || name.IndexOfAny(new[] { '/', '\\' }) >= 0 || name.Contains(".."))
+            {
+                Reply(context, 400, "text/plain", "bad file name");
+                return;
+            }
+            Directory.CreateDirectory(folder);
+            using (FileStream file = File.Create(Path.Combine(folder, name)))
+            {
+                context.Request.InputStream.CopyTo(file);
+            }
+            Reply(context, status, "text/plain", "stored " + name);
         }
 
         /// <summary>

@@ -230,7 +230,7 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
 
                         portName = Path.GetFileNameWithoutExtension(fileName);
 
-                        string filePath = prodPath + Path.DirectorySeparatorChar + dir.ToString() + Path.DirectorySeparatorChar + fi.ToString();
+                        string filePath = fi.FullName;
                         if (HPLJUTHelper.IsConfigFile(filePath) == false)
                         {
                             Trace.Write("InstantiateProducts: skipping this file: <" + fi.Name + ">. It's not a config file.");

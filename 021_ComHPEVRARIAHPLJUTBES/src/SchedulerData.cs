@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace RALNELIA.UIData
+namespace Com.HP.EVRARIA.HPLJUTBES
 {
     public class SchedulerData
     {
