@@ -372,12 +372,13 @@ namespace LogAnalyzer
 
         private void LoadLogData()
         {
-            // The cast requires GetStream to return a FileStream, or it throws
-            // InvalidCastException. The reader disposes the stream when it finishes.
-            FileStream fs = (FileStream)m_logFileStream.GetStream();
             m_loglines = new List<string>();
             try
             {
+                // The cast requires GetStream to return a FileStream, or it throws
+                // InvalidCastException. The reader disposes the stream when it finishes. A log
+                // that cannot be opened is reported below like one that cannot be read.
+                FileStream fs = (FileStream)m_logFileStream.GetStream();
                 // Open the file and read it back.    
                 using (StreamReader sReader = new StreamReader(fs))
                 {
