@@ -28,7 +28,7 @@ namespace FrontEnd.Tests
                 "</Printers>");
             Service = new DeviceServiceStandIn(printers);
             Service.Publish(ConfigurationManager.AppSettings["BeldaFenServicePortName"], ObjectUri);
-            Service.StartPrinters(WebPort);
+            Service.StartPrinters(WebPort, RawPort);
         }
 
         public string Folder { get; private set; }
@@ -38,6 +38,11 @@ namespace FrontEnd.Tests
         public static int WebPort
         {
             get { return int.Parse(ConfigurationManager.AppSettings["PrinterWebPort"]); }
+        }
+
+        public static int RawPort
+        {
+            get { return int.Parse(ConfigurationManager.AppSettings["PrinterRawPort"]); }
         }
 
         public string ObjectUri

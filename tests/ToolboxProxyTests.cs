@@ -141,7 +141,7 @@ namespace FrontEnd.Tests
             }
             finally
             {
-                m_devices.Service.StartPrinters(DeviceServiceFixture.WebPort);
+                m_devices.Service.StartPrinters(DeviceServiceFixture.WebPort, DeviceServiceFixture.RawPort);
             }
         }
 
@@ -170,7 +170,7 @@ namespace FrontEnd.Tests
             }
             finally
             {
-                m_devices.Service.StartPrinters(DeviceServiceFixture.WebPort);
+                m_devices.Service.StartPrinters(DeviceServiceFixture.WebPort, DeviceServiceFixture.RawPort);
             }
             Assert.Equal(new[] { true, true, false }, connections);
         }

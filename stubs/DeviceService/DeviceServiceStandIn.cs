@@ -1,7 +1,8 @@
 // STAND-IN for the device service (a Windows service) and the printers it finds, which this
 // machine does not have. It publishes the service's InitializationMessage over .NET Remoting on
 // an IPC channel and answers ReturnDeviceList from a data file of printers. Each networked
-// printer that is on serves its web pages on its own loopback address (PrinterWeb).
+// printer that is on serves its web pages on its own loopback address (PrinterWeb) and takes
+// raw data, such as a firmware image, on its raw port (PrinterRawPort).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,6 +24,7 @@ namespace DeviceService
         private readonly string m_printersFile;
         private readonly InitializationMessage m_message = new InitializationMessage();
         private readonly List<PrinterWeb> m_webs = new List<PrinterWeb>();
+        private readonly List<PrinterRawPort> m_raws = new List<PrinterRawPort>();
 
         public DeviceServiceStandIn(string printersFile)
         {
@@ -41,9 +43,10 @@ namespace DeviceService
 
         /// <summary>
         /// Starts the web server of each networked printer that is on, on its address and
-        /// webPort, serving the pages folder the data file names.
+        /// webPort, serving the pages folder the data file names, and its raw port, which keeps
+        /// what is sent to it in received/&lt;serial number&gt;.bin beside the data file.
         /// </summary>
-        public void StartPrinters(int webPort)
+        public void StartPrinters(int webPort, int rawPort)
         {
             XElement data = XElement.Load(m_printersFile);
             string pages = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_printersFile)), (string)data.Attribute("Pages"));
@@ -52,6 +55,9 @@ namespace DeviceService
                 PrinterWeb web = new PrinterWeb(printer, webPort, pages, (string)data.Attribute("ProtectedPage"));
                 web.Start();
                 m_webs.Add(web);
+                PrinterRawPort raw = new PrinterRawPort(printer, rawPort, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_printersFile)), "received"));
+                raw.Start();
+                m_raws.Add(raw);
             }
         }
 
@@ -62,6 +68,8 @@ namespace DeviceService
         {
             m_webs.ForEach(web => web.Stop());
             m_webs.Clear();
+            m_raws.ForEach(raw => raw.Stop());
+            m_raws.Clear();
         }
 
         private static bool IsOn(XElement printer)

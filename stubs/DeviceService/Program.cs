@@ -14,7 +14,7 @@ namespace DeviceService
             string printers = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printers.xml");
             DeviceServiceStandIn service = new DeviceServiceStandIn(printers);
             service.Publish(ConfigurationManager.AppSettings["BeldaFenServicePortName"], ConfigurationManager.AppSettings["BeldaFenServiceObjectUri"]);
-            service.StartPrinters(int.Parse(ConfigurationManager.AppSettings["PrinterWebPort"]));
+            service.StartPrinters(int.Parse(ConfigurationManager.AppSettings["PrinterWebPort"]), int.Parse(ConfigurationManager.AppSettings["PrinterRawPort"]));
             Console.WriteLine("Device service stand-in: {0} printers from {1}", service.Printers.Length, printers);
             Thread.Sleep(Timeout.Infinite);
             return 0;

@@ -13,6 +13,7 @@ namespace WebServices
     /// <summary>
     /// Serves the catalog and file transfer SOAP operations from catalog.xml and stores uploads:
     /// install reports PUT to /Upload/name, usage-study data POSTed to /UsageStudy/Upload?file=name.
+    /// GET /firmware/name serves the data folder's firmware/ (firmware lists and images).
     /// </summary>
     public class WebServicesStandIn
     {
@@ -111,6 +112,21 @@ namespace WebServices
             else if (request.HttpMethod == "POST" && path.Equals("/UsageStudy/Upload", StringComparison.OrdinalIgnoreCase))
             {
                 Store(context, UsageFolder, request.QueryString["file"] ?? string.Empty, 200);
+            }
+            else if (request.HttpMethod == "GET" && path.StartsWith("/firmware/", StringComparison.OrdinalIgnoreCase))
+            {
+                string name = Uri.UnescapeDataString(path.Substring("/firmware/".Length));
+                string file = Path.Combine(Path.Combine(m_dataFolder, "firmware"), name);
+                if (name.Contains("..") || !File.Exists(file))
+                {
+                    Reply(context, 404, "text/plain", "not found");
+                    return;
+                }
+                byte[] body = File.ReadAllBytes(file);
+                context.Response.ContentType = "application/octet-stream";
+                context.Response.ContentLength64 = body.Length;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
             }
             else
             {

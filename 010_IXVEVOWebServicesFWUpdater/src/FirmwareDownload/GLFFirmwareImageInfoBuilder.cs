@@ -143,7 +143,7 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareDownload
             attr = string.Empty;
             value = string.Empty;
 
-            var kvp = line.Split('=');
+            var kvp = line.Split(new[] { '=' }, 2);
             if (kvp.Length == 2)
             {
                 result = true;
