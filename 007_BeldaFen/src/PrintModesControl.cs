@@ -1,14 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Com.HP.App.HPAppTools;
-using Com.HP.App.HPAppTools.OOVControls.OOVPictureControl;
-using HPDMGroup.Modules.DAS.HPDeviceModel.Objects;
-using Com.HP.ID.HPLJ.DAS.Connect.HPDevice;
-using Com.HP.ID.HPLJ.DAS.Connect.HPDeviceModel;
-using Com.HP.ID.HPLJ.Platform;
-using Com.HP.ID.HPLJ.Platform.Device;
-using Com.HP.ID.HPLJ.Platform.HPDeviceModel;
-using AppConstants;
 using System.Drawing.Imaging;
 
 namespace BeldaFen
@@ -22,6 +14,18 @@ namespace BeldaFen
         /// owns the combo box, then enables button1. The flags are never cleared in this file, so
         /// only code outside these handlers can reset them.
         /// </summary>
+        private void comboBox_Fusing_HPMatte200_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            _HPMatte200Changed = true;
+            this.button1.Enabled = true;
+        }
+
+        private void comboBox_Transfer_HPMatte200_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            _HPMatte200Changed = true;
+            this.button1.Enabled = true;
+        }
+
         private void comboBox_DuplexTransfer_HPMatte200_SelectedIndexChanged(object sender, EventArgs e)
         {
             // SelectedIndexChanged also fires when the index is set from code, such as when values
