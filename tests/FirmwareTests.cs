@@ -82,13 +82,14 @@ namespace FrontEnd.Tests
             Assert.Equal("[Model A]\nPath=a.bdl\n", downloader.DownloadStringSynch(new Uri(m_server.BaseUrl + "firmware/list.glf")));
 
             TaskCompletionSource<byte[]> complete = new TaskCompletionSource<byte[]>();
-            List<int> progress = new List<int>();
-            downloader.DownloadProgressChange += (s, e) => { lock (progress) progress.Add(e.Value2); };
+            TaskCompletionSource<int> allReceived = new TaskCompletionSource<int>();
+            downloader.DownloadProgressChange += (s, e) => { if (e.Value2 == 100) allReceived.TrySetResult(e.Value); };
             downloader.DownloadComplete += (s, e) => complete.TrySetResult(e.Value);
             downloader.StartFileDownloadAsych(new Uri(m_server.BaseUrl + "firmware/a.bdl"));
             Assert.True(complete.Task.Wait(20000));
             Assert.Equal(50000, complete.Task.Result.Length);
-            Assert.Equal(100, progress.Max());
+            Assert.True(allReceived.Task.Wait(20000));
+            Assert.Equal(50000, allReceived.Task.Result);
 
             string failure = null;
             downloader.DownloadFailure += (s, e) => failure = e.Value;
