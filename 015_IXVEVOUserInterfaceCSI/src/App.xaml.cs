@@ -9,7 +9,7 @@ using System.Threading;
 using System.Windows.Markup;
 using Caliburn.PresentationFramework.ApplicationModel;
 using IXVEVO.UserInterface.CSI.View;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 #endregion
 
 namespace IXVEVO.UserInterface.CSI

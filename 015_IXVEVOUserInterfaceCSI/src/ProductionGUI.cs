@@ -4,7 +4,7 @@ using IXVEVO.UserInterface.CSI.View;
 using System.Windows;
 using IXVEVO.UserInterface.CSI.Localization;
 using Caliburn.PresentationFramework.ApplicationModel;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using IXVEVO.UserInterface.CSI.ViewModel;
 
 namespace IXVEVO.UserInterface.CSI

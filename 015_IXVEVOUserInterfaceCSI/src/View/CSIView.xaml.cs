@@ -6,7 +6,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using IXVEVO.CommonTools.CSI;
 using IXVEVO.InstallManager.CSI;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using IXVEVO.DeviceAutomation;
 
 namespace IXVEVO.UserInterface.CSI.View
 {

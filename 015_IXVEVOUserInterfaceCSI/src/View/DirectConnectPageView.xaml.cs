@@ -1,7 +1,6 @@
 using UIStrings = IXVEVO.UserInterface.CSI.ContentStrings.UIStrings;
 using System.Windows;
 using System.Windows.Controls;
-using IXVEVO.DeviceManager.CSI.Transition;
 
 namespace IXVEVO.UserInterface.CSI.View
 {

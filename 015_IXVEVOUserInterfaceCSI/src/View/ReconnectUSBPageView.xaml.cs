@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using IXVEVO.UserInterface.CSI.Model;
 
 namespace IXVEVO.UserInterface.CSI.View
 {

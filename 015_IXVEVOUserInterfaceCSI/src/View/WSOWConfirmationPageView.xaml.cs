@@ -2,7 +2,6 @@ using UIStrings = IXVEVO.UserInterface.CSI.ContentStrings.UIStrings;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
-using IXVEVO.DeviceAutomation;
 using System.Windows.Threading;
 
 namespace IXVEVO.UserInterface.CSI.View

@@ -3,7 +3,6 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using IXVEVO.DeviceAutomation;
 
 namespace IXVEVO.UserInterface.CSI.View
 {

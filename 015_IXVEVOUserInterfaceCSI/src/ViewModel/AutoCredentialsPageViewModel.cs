@@ -1,14 +1,10 @@
 using System;
-using jalrevioCommonTools;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using Action = Caliburn.PresentationFramework.Actions;
-using Invocation = Caliburn.PresentationFramework.Invocation;
 using System.Windows.Threading;
 using System.Windows.Controls;
 
-using IXVEVO.Device;
-using IXVEVO.Device.Adapters;
 using Caliburn.PresentationFramework.ApplicationModel;
 using System.Management;
 

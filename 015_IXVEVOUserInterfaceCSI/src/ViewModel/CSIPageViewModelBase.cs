@@ -2,7 +2,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
 {
     using IXVEVO.CommonTools.CSI;
     using IXVEVO.InstallManager.CSI;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IXVEVO.CommonTools.CSI;
-using Caliburn.PresentationFramework.Commands;
+using IXVEVO.InstallManager.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {

@@ -1,15 +1,12 @@
 using System;
 using System.Windows.Data;
 using System.Windows;
-using Microsoft.Practices.ServiceLocation;
-using jalrevioCommonTools;
-using jalrevioInstallManager;
+using CommonServiceLocator;
 
 using System.Management;
 using System.Globalization;
 
 using Action = Caliburn.PresentationFramework.Actions;
-using Invocation = Caliburn.PresentationFramework.Invocation;
 using IXVEVO.CommonTools.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel

@@ -1,15 +1,10 @@
 using System;
-using jalrevioCommonTools;
-using Microsoft.Practices.ServiceLocation;
-using jalrevioInstallManager;
+using CommonServiceLocator;
 using IXVEVO.CommonTools;
-using IXVEVO.DeviceManagement;
 
 using System.Management;
 
 using Action = Caliburn.PresentationFramework.Actions;
-using Invocation = Caliburn.PresentationFramework.Invocation;
-using IXVEVO.CSI.CommonUtilities;
 using IXVEVO.CommonTools.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel

@@ -11,7 +11,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             HasHelpEnabled = false;
             HasCancelEnabled = true;
 
-            this.InstallPhase = IXVEVO.CommonTools.CSI.InstallPhaseType.Install;
+            this.InstallPhase = InstallPhaseType.Install;
             m_pageName = "DisconnectEthernetPage";
         }
 

@@ -1,9 +1,7 @@
 using System.Windows;
 using Caliburn.PresentationFramework.Filters;
-using Caliburn.PresentationFramework.ViewModels;
 using IXVEVO.CommonTools.CSI;
 using IXVEVO.InstallManager.CSI;
-using IXVEVO.Utility.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {

@@ -4,9 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Caliburn.PresentationFramework.Filters;
-using Caliburn.PresentationFramework.ViewModels;
 using IXVEVO.InstallManager.CSI;
-using IXVEVO.Utility.CSI;
 using IXVEVO.CommonTools.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel

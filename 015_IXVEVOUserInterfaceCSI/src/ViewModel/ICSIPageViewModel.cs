@@ -2,7 +2,7 @@ using System.ComponentModel;
 using IXVEVO.CommonTools.CSI;
 using IXVEVO.InstallManager.CSI;
 using IXVEVO.UserInterface.CSI.View;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {
     /// <summary>

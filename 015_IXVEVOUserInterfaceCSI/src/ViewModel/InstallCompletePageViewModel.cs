@@ -4,10 +4,8 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Caliburn.PresentationFramework.Filters;
-using Caliburn.PresentationFramework.ViewModels;
 using IXVEVO.CommonTools.CSI;
 using IXVEVO.InstallManager.CSI;
-using IXVEVO.Utility.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {

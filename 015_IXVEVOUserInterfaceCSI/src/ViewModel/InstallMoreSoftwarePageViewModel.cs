@@ -1,4 +1,4 @@
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using IXVEVO.CommonTools.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel

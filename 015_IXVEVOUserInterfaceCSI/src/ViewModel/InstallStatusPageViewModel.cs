@@ -1,6 +1,5 @@
 using IXVEVO.CommonTools.CSI;
 using IXVEVO.InstallManager.CSI;
-using IXVEVO.Utility.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {

@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using IXVEVO.CommonTools.CSI;
 using System.Management;
 

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 
-using Caliburn.PresentationFramework.ViewModels;
 
 using IXVEVO.CommonTools.CSI;
 using IXVEVO.DeviceCommunication.CSI;
 using IXVEVO.UserInterface.CSI.Localization;
 using System.Windows;
 using Caliburn.PresentationFramework.Actions;
-using IXVEVO.CommonTools.SettingsManager;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {

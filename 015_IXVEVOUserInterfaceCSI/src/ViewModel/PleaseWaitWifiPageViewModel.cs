@@ -10,8 +10,7 @@ using System.Windows.Media.Effects;
 using IXVEVO.CommonTools.CSI;
 using System.Windows.Automation;
 using Caliburn.PresentationFramework.Actions;
-using Microsoft.Practices.ServiceLocation;
-using Caliburn.PresentationFramework.Screens;
+using CommonServiceLocator;
 using System.Linq.Expressions;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel

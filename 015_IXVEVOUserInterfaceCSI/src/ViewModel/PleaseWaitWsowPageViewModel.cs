@@ -1,6 +1,5 @@
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {
-    using jalrevioCommonTools;
     using IXVEVO.DeviceCommunication.CSI;
     using System.Threading;
     using IXVEVO.CommonTools.CSI;

@@ -6,13 +6,10 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
     using System.Windows;
     using System.Runtime.CompilerServices;
 
-    using IXVEVO.CommonTypes.CSI;
     using IXVEVO.CommonTools.CSI;
     using IXVEVO.InstallManager.CSI;
-    using IXVEVO.DevCom.CSI;
 
     using IXVEVO.UserInterface.CSI;
-    using IXVEVO.UserInterface.CSI.Utilities;
     using Caliburn.PresentationFramework.Actions;
 
     /// <summary>
@@ -34,6 +31,10 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
         /// property.
         /// </summary>
         private bool stopSearchButtonVisible;
+
+        public bool WPSConnectionTrying { get; set; }
+
+        public bool WPSConnectionCompleteSuccess { get; set; }
         
         /// <summary>
         /// Constructor

@@ -1,8 +1,6 @@
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {
     using IXVEVO.CommonTools.CSI;
-    using IXVEVO.CommonTypes.CSI;
-    using IXVEVO.DevCom.CSI;
 
     /// <summary>
     /// Choice between connecting via WPS or via USB setup

@@ -6,10 +6,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
 
     using Caliburn.PresentationFramework.Actions;
 
-    using IXVEVO.CommonTypes.CSI;
-    using IXVEVO.DevCom.CSI;
     using IXVEVO.UserInterface.CSI;
-    using IXVEVO.UserInterface.CSI.Utilities;
 
     /// <summary>
     /// Allows use to use the WPS button on the Printer

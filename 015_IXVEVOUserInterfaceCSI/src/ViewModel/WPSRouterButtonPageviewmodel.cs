@@ -1,8 +1,6 @@
 namespace IXVEVO.UserInterface.CSI.ViewModel
 {
     using IXVEVO.CommonTools.CSI;
-    using IXVEVO.CommonTypes.CSI;
-    using IXVEVO.DevCom.CSI;
     using IXVEVO.InstallManager.CSI;
 
 

@@ -1,5 +1,4 @@
 using System;
-using jalrevioCommonTools;
 using IXVEVO.CommonTools.CSI;
 
 namespace IXVEVO.UserInterface.CSI.ViewModel

@@ -2,9 +2,6 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
 {
     using System.Windows;
     using System.Windows.Controls;
-    using jalrevioCommonTools;
-    using IXVEVO.CSI.CommonUtilities;
-    using jalrevioInstallManager;
     using IXVEVO.CommonTools.CSI;
 
     /// <summary>

@@ -1,0 +1,46 @@
+using IXVEVO.CommonTools.CSI;
+using Xunit;
+
+namespace FrontEnd.Tests
+{
+    public class ConnectionStateTests
+    {
+        [Fact]
+        public void FactsAreAddedRemovedReplacedAndCheckedTogether()
+        {
+            ConnectionState state = new ConnectionState();
+            state.AddState(ConnectionStatusType.UsbPresent);
+            state.AddState(ConnectionStatusType.NetworkError | ConnectionStatusType.WirelessTimeOut);
+            Assert.True(state.CheckState(ConnectionStatusType.UsbPresent | ConnectionStatusType.NetworkError));
+            Assert.False(state.CheckState(ConnectionStatusType.UsbPresent | ConnectionStatusType.Converged));
+
+            state.RemoveState(ConnectionStatusType.NetworkError | ConnectionStatusType.WirelessTimeOut);
+            Assert.False(state.CheckState(ConnectionStatusType.NetworkError));
+            Assert.False(state.CheckState(ConnectionStatusType.WirelessTimeOut));
+            Assert.True(state.CheckState(ConnectionStatusType.UsbPresent));
+
+            state.ReplaceState(ConnectionStatusType.UsbPresent, ConnectionStatusType.ConfiguredDeviceSelected);
+            Assert.False(state.CheckState(ConnectionStatusType.UsbPresent));
+            Assert.True(state.CheckState(ConnectionStatusType.ConfiguredDeviceSelected));
+
+            state.SetState(ConnectionStatusType.Network);
+            Assert.True(state.CheckState(ConnectionStatusType.Network));
+            Assert.False(state.CheckState(ConnectionStatusType.ConfiguredDeviceSelected));
+        }
+    }
+
+    public class CustomerVisibleFeatureTests
+    {
+        [Fact]
+        public void CloneIsIndependentOfTheOriginal()
+        {
+            CustomerVisibleFeature feature = new CustomerVisibleFeature { Name = "Scan", IsCritical = true, IsVisibleOnReconfig = true };
+            CustomerVisibleFeature copy = feature.Clone();
+            copy.IsSelected = true;
+            copy.Name = "Fax";
+            Assert.False(feature.IsSelected);
+            Assert.Equal("Scan", feature.Name);
+            Assert.True(copy.IsCritical && copy.IsVisibleOnReconfig);
+        }
+    }
+}
