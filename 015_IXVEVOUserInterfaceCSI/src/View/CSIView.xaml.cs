@@ -308,6 +308,33 @@ namespace IXVEVO.UserInterface.CSI.View
 			}
 		}
 
+		private void radioWirelessAllow_Click(object sender, RoutedEventArgs e)
+		{
+			m_csiViewModel.AllowWirelessCredentialGathering = true;
+		}
+
+		private void radioWirelessDecline_Click(object sender, RoutedEventArgs e)
+		{
+			m_csiViewModel.AllowWirelessCredentialGathering = false;
+		}
+
+		private void btnMoreOptions_Click(object sender, RoutedEventArgs e)
+		{
+			expDocsAndSupport.IsExpanded = !expDocsAndSupport.IsExpanded;
+		}
+
+		/// <summary>
+		/// A language of the list (its Tag is the culture's name) becomes the wizard's language.
+		/// </summary>
+		private void ChangeLanguageCBox_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+		{
+			string culture = ((System.Windows.Controls.ComboBoxItem)ChangeLanguageCBox.SelectedItem).Tag as string;
+			if (culture != null)
+			{
+				m_csiViewModel.ChangeLanguage(culture);
+			}
+		}
+
 		public EventHandler OnItemsCurrentChanged { get; set; }
 	}
 }

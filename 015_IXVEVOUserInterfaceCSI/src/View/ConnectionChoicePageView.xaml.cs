@@ -76,5 +76,10 @@ namespace IXVEVO.UserInterface.CSI.View
             // Runs on every click, so choosing wired again re-checks radioAll.
             radioAll.IsChecked = true;
         }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
     }
 }

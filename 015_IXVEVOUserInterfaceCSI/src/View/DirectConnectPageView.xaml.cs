@@ -10,11 +10,16 @@ namespace IXVEVO.UserInterface.CSI.View
     public partial class DirectConnectPageView : UserControl
     {
         /// <summary>
-        /// Only loads the XAML; the progress text and skip checkbox get no handlers here.
+        /// Only loads the XAML; the skip checkbox runs the view model's action through OnAction.
         /// </summary>
         public DirectConnectPageView()
         {
             InitializeComponent();
+        }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
         }
     }
 }

@@ -17,5 +17,10 @@ namespace IXVEVO.UserInterface.CSI.View
         {
             InitializeComponent();
         }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 
@@ -14,5 +15,9 @@ namespace IXVEVO.UserInterface.CSI.View
             this.InitializeComponent();
         }
 
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
     }
 }

@@ -18,5 +18,15 @@ namespace IXVEVO.UserInterface.CSI.View
         {
             InitializeComponent();
         }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
+
+        private void Feature_Click(object sender, RoutedEventArgs e)
+        {
+            ((SoftwareToInstallPageViewModel)DataContext).CheckBoxClicked(e);
+        }
     }
 }

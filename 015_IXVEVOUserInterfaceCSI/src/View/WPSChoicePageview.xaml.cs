@@ -1,3 +1,4 @@
+using System.Windows;
 namespace IXVEVO.UserInterface.CSI.View {
     using System.Windows.Controls;
     
@@ -13,6 +14,11 @@ namespace IXVEVO.UserInterface.CSI.View {
         public WPSChoicePageView() {
             // Loads the XAML layout; this view holds no logic of its own.
             this.InitializeComponent();
+        }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
         }
     }
 }

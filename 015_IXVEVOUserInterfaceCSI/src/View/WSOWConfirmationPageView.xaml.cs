@@ -12,11 +12,17 @@ namespace IXVEVO.UserInterface.CSI.View
     public partial class WSOWConfirmationPageView : UserControl
     {
         /// <summary>
-        /// Only loads the XAML; the Yes and No radio buttons have no handlers in this file.
+        /// Only loads the XAML; the Yes and No radio buttons run the view model's actions through
+        /// OnAction.
         /// </summary>
         public WSOWConfirmationPageView()
         {
             InitializeComponent();
+        }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace IXVEVO.UserInterface.CSI.View
     public partial class WelcomePageView : UserControl
     {
         /// <summary>
-        /// The view is an empty Grid, and construction only loads it.
+        /// Construction only loads the view.
         /// </summary>
         public WelcomePageView()
         {

@@ -29,7 +29,7 @@ namespace IXVEVO.UserInterface.CSI.View
             // Assigning Text moves the caret, so the earlier position is put back.
             txt.CaretIndex = caret;
             
-            WifiManualSSIDPageViewModel vm = new WifiManualSSIDPageViewModel();
+            WifiManualSSIDPageViewModel vm = (WifiManualSSIDPageViewModel)DataContext;
             
             vm.EnableNext();
 
@@ -44,5 +44,10 @@ namespace IXVEVO.UserInterface.CSI.View
                 e.CanExecute = false;
                 e.Handled = true;
          }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
@@ -36,6 +37,11 @@ namespace IXVEVO.UserInterface.CSI.View
                     rtbFiViSpy.PageUp();
                     break;
             }
+        }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 
+using IXVEVO.UserInterface.CSI.ViewModel;
+
 namespace IXVEVO.UserInterface.CSI.View
 {
     /// <summary>
@@ -14,6 +16,11 @@ namespace IXVEVO.UserInterface.CSI.View
         public InstallCompletePageView()
         {
             InitializeComponent();
+        }
+
+        private void Feature_Click(object sender, RoutedEventArgs e)
+        {
+            ((InstallCompletePageViewModel)DataContext).CheckBoxClicked(e);
         }
     }
 }

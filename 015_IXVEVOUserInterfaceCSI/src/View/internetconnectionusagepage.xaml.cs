@@ -38,5 +38,10 @@ namespace IXVEVO.UserInterface.CSI.View
                     break;
             }
         }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
     }
 }

@@ -1,4 +1,7 @@
+using System.Windows;
 using System.Windows.Controls;
+
+using IXVEVO.UserInterface.CSI.ViewModel;
 
 namespace IXVEVO.UserInterface.CSI.View
 {
@@ -13,6 +16,16 @@ namespace IXVEVO.UserInterface.CSI.View
         public NavigationPageView()
         {
             InitializeComponent();
+        }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
+
+        private void LaunchItem(object sender, RoutedEventArgs e)
+        {
+            ((CSIPageViewModelBase)DataContext).LaunchActionItem(e);
         }
     }
 }

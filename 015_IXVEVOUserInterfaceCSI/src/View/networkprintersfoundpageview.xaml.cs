@@ -52,5 +52,10 @@ namespace IXVEVO.UserInterface.CSI.View
                 }
             }
         }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
     }
 }

@@ -52,5 +52,10 @@ namespace IXVEVO.UserInterface.CSI.View
                 Process.Start(h.NavigateUri.ToString());
             }
         }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 namespace IXVEVO.UserInterface.CSI.View
@@ -13,6 +14,11 @@ namespace IXVEVO.UserInterface.CSI.View
         public RebootNowPageView()
         {
             InitializeComponent();
+        }
+
+        private void OnAction(object sender, RoutedEventArgs e)
+        {
+            PageActions.Run(sender, e);
         }
     }
 }

@@ -150,7 +150,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             // post install: if printer on an active network, NextPage = WifiNetworksFoundPage
             // else if printer not on an active network or profile NextPage = WifiManualSSIDPage
             ActivePcNetworkDetected = this.InstallManager.YouAreOnTheAutoCredentialPageBecauseOfActiveNetwork;
-            RaisePropertyChanged("ActivePCNetworkDetected");
+            RaisePropertyChanged("ActivePcNetworkDetected");
             Logger.LogInfo("InstallManager.YouAreOnTheAutoCredentialPageBecauseOfActiveNetwork: " + this.InstallManager.YouAreOnTheAutoCredentialPageBecauseOfActiveNetwork, LogCat.ViewModel);
 
             //send the selected network SSID to the manual cred page

@@ -224,7 +224,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                 RaisePropertyChanged("HostUserInput");
                 ValidIPAddress = true;
                 ValidHostName = true;
-                RaisePropertyChanged("ValidIPddress");
+                RaisePropertyChanged("ValidIPAddress");
                 RaisePropertyChanged("ValidHostName");
             }
         }
@@ -713,7 +713,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                     WirelessNWNextPage = "PleaseWaitPage";
                     if (InstallManager.ConnectionState.CheckState(ConnectionStatusType.PnPConvergenceComplete))
                     {
-                        WirelessNWNextPage = "PleaseWaitPageViewModel";
+                        WirelessNWNextPage = "PleaseWaitPage";
                     }
                 }
                 else

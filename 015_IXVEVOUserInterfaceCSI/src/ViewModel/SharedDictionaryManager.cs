@@ -14,7 +14,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                 // the same instance.
                 if (_sharedDictionary == null)
                 {
-                    Uri uri = new Uri("/zenroTor;component/Resources/Styles/Shared.xaml", System.UriKind.Relative);
+                    Uri uri = new Uri("/hpbcsiUserInterface;component/Resources/Styles/Shared.xaml", System.UriKind.Relative);
                     _sharedDictionary = (ResourceDictionary)Application.LoadComponent(uri);
                 }
                 return _sharedDictionary;
