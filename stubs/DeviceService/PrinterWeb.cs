@@ -59,13 +59,22 @@ namespace DeviceService
                 try
                 {
                     Handle(context.Request, context.Response);
+                    context.Response.Close();
                 }
                 catch (Exception ex)
                 {
                     Console.Error.WriteLine("{0} {1}: {2}", context.Request.HttpMethod, context.Request.Url, ex.Message);
-                    context.Response.StatusCode = 500;
+                    try
+                    {
+                        context.Response.StatusCode = 500;
+                        context.Response.Close();
+                    }
+                    catch (Exception)
+                    {
+                        // the client went away while its answer was being written
+                        context.Response.Abort();
+                    }
                 }
-                context.Response.Close();
             }
         }
 

@@ -85,7 +85,15 @@ namespace WebServices
                 catch (Exception ex)
                 {
                     Console.Error.WriteLine("{0} {1}: {2}", context.Request.HttpMethod, context.Request.Url, ex.Message);
-                    Reply(context, 500, "text/plain", ex.Message);
+                    try
+                    {
+                        Reply(context, 500, "text/plain", ex.Message);
+                    }
+                    catch (Exception)
+                    {
+                        // the client went away while its answer was being written
+                        context.Response.Abort();
+                    }
                 }
             }
         }
