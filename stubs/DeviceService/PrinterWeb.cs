@@ -5,8 +5,8 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Xml.Linq;
+using StandIns;
 
 namespace DeviceService
 {
@@ -34,48 +34,16 @@ namespace DeviceService
 
         public void Start()
         {
-            m_listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            HttpServeLoop.Start(m_listener, context =>
+            {
+                Handle(context.Request, context.Response);
+                context.Response.Close();
+            });
         }
 
         public void Stop()
         {
             m_listener.Close();
-        }
-
-        private void Serve()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = m_listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                try
-                {
-                    Handle(context.Request, context.Response);
-                    context.Response.Close();
-                }
-                catch (Exception ex)
-                {
-                    Console.Error.WriteLine("{0} {1}: {2}", context.Request.HttpMethod, context.Request.Url, ex.Message);
-                    try
-                    {
-                        context.Response.StatusCode = 500;
-                        context.Response.Close();
-                    }
-                    catch (Exception)
-                    {
-                        // the client went away while its answer was being written
-                        context.Response.Abort();
-                    }
-                }
-            }
         }
 
         private void Handle(HttpListenerRequest request, HttpListenerResponse response)

@@ -4,9 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
+using StandIns;
 
 namespace WebServices
 {
@@ -56,46 +56,12 @@ namespace WebServices
 
         public void Start()
         {
-            m_listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            HttpServeLoop.Start(m_listener, Handle);
         }
 
         public void Stop()
         {
             m_listener.Close();
-        }
-
-        private void Serve()
-        {
-            while (m_listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = m_listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                try
-                {
-                    Handle(context);
-                }
-                catch (Exception ex)
-                {
-                    Console.Error.WriteLine("{0} {1}: {2}", context.Request.HttpMethod, context.Request.Url, ex.Message);
-                    try
-                    {
-                        Reply(context, 500, "text/plain", ex.Message);
-                    }
-                    catch (Exception)
-                    {
-                        // the client went away while its answer was being written
-                        context.Response.Abort();
-                    }
-                }
-            }
         }
 
         private void Handle(HttpListenerContext context)
