@@ -362,11 +362,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
         private void Close()
         {
             IsClosingInstall = true;
-            EventHandler handler = RequestClose;
-            if (handler != null)
-            {
-                handler(this, EventArgs.Empty);
-            }
+            Raise(RequestClose);
         }
 
         #endregion

@@ -30,7 +30,6 @@ namespace Com.HP.EVRARIA.ToolboxProxy
 
         private readonly IToolboxProxyDataView _view;
         private ClientDevice _device;
-        private IBeldaFenService _hsc;
         private HttpProxy _proxy;
         private Uri _baseUrl;
         private string _pagesFolder;
@@ -77,7 +76,6 @@ namespace Com.HP.EVRARIA.ToolboxProxy
         public bool InitializeObjectManager(ClientDevice device, IBeldaFenService hsc)
         {
             _device = device;
-            _hsc = hsc;
             _proxy = new HttpProxy(device, int.Parse(ConfigurationManager.AppSettings["PrinterWebPort"]));
             _proxy.Connection += delegate(object sender, ConnectionEventArgs e) { _view._connected = e.Success; };
             _baseUrl = new Uri("http://" + _proxy.Host + "/");
