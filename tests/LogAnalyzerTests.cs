@@ -48,7 +48,7 @@ namespace FrontEnd.Tests
             Assert.Contains("02:10.75   --> Plug-and-Play complete.", report);
             Assert.Contains("Total active install time:  01:43.50", report);
             Assert.Contains("00:20.00   !!!ERROR!!!", report);
-            Assert.Contains("Total active install time:  00:03.50", report);
+            Assert.Contains("Total active install time:  00:03.05", report);
             Assert.DoesNotContain("System Checks", report);
         }
 
@@ -57,6 +57,7 @@ namespace FrontEnd.Tests
         {
             string report = Analyse(true).GetPerformanceResultsData();
             Assert.Contains("                00:45.00: demosoftware.msi", report);
+            Assert.Contains("00:06.05   -- System Checks complete.", report);
 
             using (SpreadsheetDocument book = SpreadsheetDocument.Open(Path.ChangeExtension(m_log, ".xlsx"), false))
             {
@@ -73,7 +74,7 @@ namespace FrontEnd.Tests
                 Assert.Equal(new[] { "Plug-and-Play", "20750", "00:20.75" }, steps[6]);
                 Assert.Equal(new[] { "CSI Run 2", "Duration (ms)", "Duration" }, steps[8]);
                 Assert.Equal(new[] { "Initialization", "1000", "00:01.00" }, steps[9]);
-                Assert.Equal(new[] { "System Checks", "2500", "00:02.50" }, steps[10]);
+                Assert.Equal(new[] { "System Checks", "2050", "00:02.05" }, steps[10]);
                 Assert.Equal(11, steps.Length);
             }
         }

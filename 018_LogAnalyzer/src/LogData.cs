@@ -948,9 +948,8 @@ namespace LogAnalyzer
             int mins = inputMS / (1000 * 60);
             int secs = inputMS - (mins * 60 * 1000);
             int ss = secs / 1000;
-            // all is the leftover milliseconds (0 to 999 for non-negative input). Only its first
-            // two digits are shown. For example, 83456 ms gives "01:23.45".
-            int all = (inputMS - (mins * 60 * 1000) - (ss * 1000));
+            // all is the leftover hundredths of a second. For example, 83456 ms gives "01:23.45".
+            int all = (inputMS - (mins * 60 * 1000) - (ss * 1000)) / 10;
 
             StringBuilder sb = new StringBuilder("");
             if (mins < 10)
@@ -965,20 +964,16 @@ namespace LogAnalyzer
             }
             sb.Append(ss).Append(".");
 
-            // all.ToString() is never empty, so this branch never runs. A single-digit remainder
-            // is padded after the digit, so 5 ms shows as ".50".
             if (all.ToString().Length.Equals(0))
             {
                 sb.Append("00");
             }
             else if (all.ToString().Length.Equals(1))
             {
-                sb.Append(all).Append("0");
+                sb.Append("0").Append(all);
             }
             else
             {
-                // The first two characters are taken without regard to magnitude, so a remainder
-                // of 45 ms shows as ".45", the same as 450 ms.
                 sb.Append(all.ToString().Substring(0, 2));
             }
 
