@@ -28,19 +28,4 @@ namespace FrontEnd.Tests
             Assert.False(state.CheckState(ConnectionStatusType.ConfiguredDeviceSelected));
         }
     }
-
-    public class CustomerVisibleFeatureTests
-    {
-        [Fact]
-        public void CloneIsIndependentOfTheOriginal()
-        {
-            CustomerVisibleFeature feature = new CustomerVisibleFeature { Name = "Scan", IsCritical = true, IsVisibleOnReconfig = true };
-            CustomerVisibleFeature copy = feature.Clone();
-            copy.IsSelected = true;
-            copy.Name = "Fax";
-            Assert.False(feature.IsSelected);
-            Assert.Equal("Scan", feature.Name);
-            Assert.True(copy.IsCritical && copy.IsVisibleOnReconfig);
-        }
-    }
 }

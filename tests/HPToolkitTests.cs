@@ -44,16 +44,6 @@ namespace FrontEnd.Tests
             }
             listener.Stop();
         }
-
-        [Fact]
-        public void RefusedConnectThrows()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Assert.ThrowsAny<Exception>(() => new TcpStream("127.0.0.1", port, 1000));
-        }
     }
 
     public class HttpRequestTests

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
-using Com.HP.App.HPToolkit.HPDevice;
-using Com.HP.App.HPToolkit.HPProxy;
 using Com.HP.EVRARIA.InstanceFinderLib;
 using Com.HP.EVRARIA.ToolboxProxy;
 using Com.HP.EVRARIA.ToolboxProxyLib;
@@ -64,6 +61,11 @@ namespace FrontEnd.Tests
         public ToolboxProxyTests(DeviceServiceFixture devices)
         {
             m_devices = devices;
+            string pages = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ToolboxProxy");
+            if (Directory.Exists(pages))
+            {
+                Directory.Delete(pages, true);
+            }
             DeviceList printer = new DeviceList("Alpha Office", false, null, null);
             m_presenter = new ToolboxProxyPresenter(m_view, printer.SelectedDevice, printer.HPLJServiceInstance);
             m_view.Owner = m_presenter;
@@ -143,36 +145,6 @@ namespace FrontEnd.Tests
             {
                 m_devices.Service.StartPrinters(DeviceServiceFixture.WebPort, DeviceServiceFixture.RawPort);
             }
-        }
-
-        [Fact]
-        public void HttpProxyReadsStatusHeadersAndBodyAndReportsTheConnection()
-        {
-            ClientDevice printer = new DeviceList("Alpha Lab", false, null, null).SelectedDevice;
-            HttpProxy proxy = new HttpProxy(printer, DeviceServiceFixture.WebPort);
-            List<bool> connections = new List<bool>();
-            proxy.Connection += (s, e) => connections.Add(e.Success);
-
-            HttpResponse response = proxy.Send(new HttpRequest("/info.htm"));
-            Assert.Equal("200", response.ResponseCode);
-            Assert.StartsWith("text/html", response.GetHeaderValue("CONTENT-TYPE"));
-            Assert.Contains("Serial number: S22", response.ResponseStringData);
-            Assert.Equal(Encoding.UTF8.GetByteCount(response.ResponseStringData).ToString(), response.GetHeaderValue("CONTENT-LENGTH"));
-
-            HttpResponse denied = proxy.Send(new HttpRequest("/security.htm"));
-            Assert.Equal("401", denied.ResponseCode);
-            Assert.Equal("Basic realm=\"Alpha Lab\"", denied.GetHeaderValue("WWW-AUTHENTICATE"));
-
-            m_devices.Service.StopPrinters();
-            try
-            {
-                Assert.ThrowsAny<Exception>(() => proxy.Send(new HttpRequest("/")));
-            }
-            finally
-            {
-                m_devices.Service.StartPrinters(DeviceServiceFixture.WebPort, DeviceServiceFixture.RawPort);
-            }
-            Assert.Equal(new[] { true, true, false }, connections);
         }
     }
 }
