@@ -6,7 +6,8 @@ namespace RALNELIA
 {
     /// <summary>
     /// Asks whether the user takes part in the product study. Taking part sets App.optedIn and the
-    /// future-contact answers, then leads on to the transmission notice and the thank-you window.
+    /// future-contact answers, then leads on to the transmission notice, the survey (its welcome
+    /// window, whose Next opens the questions) and the thank-you window.
     /// </summary>
     public partial class OptIn : Window
     {
@@ -52,6 +53,7 @@ namespace RALNELIA
 
                 Hide();
                 new TransNotification().ShowDialog();
+                new SurveyWelcome().ShowDialog();
                 new ThankYou().ShowDialog();
             }
             Close();
