@@ -85,7 +85,7 @@ namespace IXVEVO.InstallManager.CSI
         bool IsHWFirst { get; }
         bool IsReLaunch { get; }
         bool IsReConnect { get; }
-        bool IsWirelessReConfig { get; }
+        bool IsWirelessReConfig { get; set; }
         bool IsInstallComplete { get; }
         bool IsPostInstallComplete { get; }
         bool IsDocumentationOnlyInstall { get; }

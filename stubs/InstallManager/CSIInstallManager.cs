@@ -25,6 +25,8 @@ namespace IXVEVO.InstallManager.CSI
         private readonly List<string> m_userErrors = new List<string>();
         private volatile bool m_stopDiscovery;
         private volatile bool m_stopPnP;
+        private volatile bool m_listeningForPnP;
+        private DeviceConnectionType m_connectionSelection;
 
         /// <summary>
         /// Reads the data file and starts with the installation's choices unset.
@@ -43,9 +45,20 @@ namespace IXVEVO.InstallManager.CSI
             DiscoveredDevices = new List<Installer_NetworkPrinter>();
             VsaCodes = new List<WirelessVSACode>();
             UploadInstallReportSelection = true;
+            IsWirelessReConfig = m_data.WirelessReConfig;
             if (m_data.UsbPrinterConnected)
             {
                 ConnectionState.AddState(ConnectionStatusType.UsbPresent | ConnectionStatusType.UsbCableConnected);
+            }
+            // The data file names its launch items' files and commands beside itself.
+            Uri folder = new Uri(Path.GetFullPath(dataFile));
+            InstallationInfoData items = m_data.Installation;
+            foreach (LaunchActionItem item in new[] { items.FiViSpiInfoLaunchItem, items.InternetInfoLaunchItem, items.InstallReportUploaderItem, items.PrepareToInstallContentLaunchItem }
+                .Concat(m_data.NavigationPages.SelectMany(p => p.LaunchItems)).Where(i => i != null))
+            {
+                item.FileName = item.FileName != null ? new Uri(folder, item.FileName).LocalPath : null;
+                item.URL = item.URL != null ? new Uri(folder, item.URL).AbsoluteUri : null;
+                item.CommandPath = item.CommandPath != null ? new Uri(folder, item.CommandPath).LocalPath : null;
             }
         }
 
@@ -69,7 +82,26 @@ namespace IXVEVO.InstallManager.CSI
 
         public bool AllowWirelessCredentialGathering { get; set; }
         public bool AllowWirelessCredentialGatheringUserConfirmed { get; set; }
-        public DeviceConnectionType ConnectionSelection { get; set; }
+        /// <summary>
+        /// The data file's USB printer is on its cable: choosing USB reports its plug and play,
+        /// choosing Wi-Fi finds it present for the set-up over USB.
+        /// </summary>
+        public DeviceConnectionType ConnectionSelection
+        {
+            get { return m_connectionSelection; }
+            set
+            {
+                m_connectionSelection = value;
+                if (m_data.UsbPrinterConnected && value == DeviceConnectionType.USB)
+                {
+                    ListenForPnPEvents();
+                }
+                else if (m_data.UsbPrinterConnected && value == DeviceConnectionType.Wireless)
+                {
+                    ConnectionState.AddState(ConnectionStatusType.UsbPresent | ConnectionStatusType.UsbCableConnected);
+                }
+            }
+        }
         public DeviceDiscoverySelection DiscoverySelection { get; set; }
         public List<CustomerVisibleFeature> InstallFeaturesSelected { get; set; }
         public List<CustomerVisibleFeature> PostInstallFeaturesSelected { get; set; }
@@ -122,7 +154,7 @@ namespace IXVEVO.InstallManager.CSI
         public bool IsHWFirst { get { return m_data.HWFirst; } }
         public bool IsReLaunch { get { return m_data.ReLaunch; } }
         public bool IsReConnect { get { return m_data.ReConnect; } }
-        public bool IsWirelessReConfig { get { return m_data.WirelessReConfig; } }
+        public bool IsWirelessReConfig { get; set; }
         public bool IsInstallComplete { get; private set; }
         public bool IsPostInstallComplete { get; private set; }
         public bool IsDocumentationOnlyInstall { get { return m_data.DocumentationOnly; } }
@@ -322,15 +354,16 @@ namespace IXVEVO.InstallManager.CSI
 
         /// <summary>
         /// Watches for the USB printer: when the data file has one connected, the connection
-        /// starts and completes on a worker thread.
+        /// starts and completes on a worker thread, once while listening.
         /// </summary>
         public ReturnStatusType ListenForPnPEvents()
         {
             m_stopPnP = false;
-            if (!m_data.UsbPrinterConnected)
+            if (!m_data.UsbPrinterConnected || m_listeningForPnP)
             {
                 return ReturnStatusType.OperationPending;
             }
+            m_listeningForPnP = true;
             new Thread(() =>
             {
                 Thread.Sleep(m_data.StepMilliseconds);
@@ -359,6 +392,7 @@ namespace IXVEVO.InstallManager.CSI
         public void StopListeningForPnPEvents()
         {
             m_stopPnP = true;
+            m_listeningForPnP = false;
         }
 
         public bool IsSmartInstallDeviceConnected(bool refresh)
@@ -498,13 +532,12 @@ namespace IXVEVO.InstallManager.CSI
             return IsDeviceAssociatedWithWifiNetwork;
         }
 
+        /// <summary>
+        /// The stand-in's Wi-Fi set-up is done when DoWirelessSetupOfWireless returns, so it
+        /// raises no WsowComplete of its own.
+        /// </summary>
         public void ListenForWsowEvents()
         {
-            new Thread(() =>
-            {
-                Thread.Sleep(m_data.StepMilliseconds);
-                Raise(WsowComplete, new CompletionEventData { EventType = StatusEventType.NetworkDeviceDiscoveryInProgress, Status = ReturnStatusType.Success });
-            }) { IsBackground = true, Name = "Wsow" }.Start();
         }
 
         public void StopListeningForWsowEvents()

@@ -55,6 +55,12 @@ namespace IXVEVO.DeviceCommunication.CSI
         public int AccessPointSignalStrength { get; set; }
 
         /// <summary>
+        /// The sort keys of the networks list: the signal strength and the encryption shown.
+        /// </summary>
+        public int SignalStrength { get { return AccessPointSignalStrength; } }
+        public string EncryptionType { get { return AccessPointEncryptionTypeString; } }
+
+        /// <summary>
         /// The network's key, null when none is set.
         /// </summary>
         public string Password { get; private set; }
