@@ -1,6 +1,11 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using Caliburn.PresentationFramework.Actions;
 using Caliburn.PresentationFramework.Filters;
+using IXVEVO.CommonTools.CSI;
+using IXVEVO.InstallManager.CSI;
 using IXVEVO.UserInterface.CSI.ViewModel;
 using Xunit;
 
@@ -29,6 +34,11 @@ namespace FrontEnd.Tests
             Assert.Equal("WelcomePage AgreeToInstallPage SystemChecksPage PreparingToInstallPage ConnectionChoicePage", order);
             Assert.Equal("PleaseWaitPage", WizardFlow.NextPage("DirectConnectPage", InstallPhaseType.ConnectTheDevice));
             Assert.Equal("InstallCompletePage", WizardFlow.NextPage("PleaseWaitWifiPage", InstallPhaseType.Install));
+            Assert.Equal("PleaseWaitWifiPage", WizardFlow.NextPage("WifiManualSSIDPage", InstallPhaseType.Install));
+            Assert.Equal("PleaseWaitPage", WizardFlow.NextPage("DisconnectEthernetPage", InstallPhaseType.Install));
+            Assert.Equal("PleaseWaitPage", WizardFlow.NextPage("ReconnectUSBPage", InstallPhaseType.Install));
+            Assert.Equal("ConnectionChoicePage", WizardFlow.NextPage("DeviceNotWirelessPage", InstallPhaseType.Install));
+            Assert.Null(WizardFlow.NextPage("NavigationPage", InstallPhaseType.NotInstalling));
             Assert.Equal("ExitPage", WizardFlow.NextPage("InstallCompletePage", InstallPhaseType.Complete));
             Assert.Equal("ExitPage", WizardFlow.NextPage("ErrorPage", InstallPhaseType.Error));
             Assert.Null(WizardFlow.NextPage("ExitPage", InstallPhaseType.Exit));
@@ -94,6 +104,72 @@ namespace FrontEnd.Tests
             page.CanRefresh = true;
             Assert.True(ActionInvoker.Run(page, "Refresh"));
             Assert.Equal(1, page.Refreshed);
+        }
+    }
+
+    internal class SilentLog : ILogger
+    {
+        public void LogVerbose(string message, LogCat category) { }
+        public void LogVerbose(string message, LogCat category, LogVerb verbosity) { }
+        public void LogInfo(string message, LogCat category) { }
+        public void LogWarning(string message, LogCat category) { }
+        public void LogError(string message, LogCat category) { }
+        public void LogError(Exception exception, LogCat category) { }
+        public void InstallReportInfo(string keyEqualsValue) { }
+        public void PerfReportTrace(string marker, bool flag) { }
+    }
+
+    /// <summary>
+    /// Wizard pages with the install engine the host hands in (the stand-in and its
+    /// installmanager.xml), run as their views run them, without WPF.
+    /// </summary>
+    public class WizardPageTests
+    {
+        private readonly CSIInstallManager m_installManager =
+            new CSIInstallManager(new SilentLog(), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "installmanager.xml"));
+
+        private T Page<T>() where T : CSIPageViewModelBase, new()
+        {
+            return new T { InstallManager = m_installManager, Logger = new SilentLog() };
+        }
+
+        [Fact]
+        public void CriticalFeaturesComeFirstInTheirOrderOnEveryRead()
+        {
+            m_installManager.InstallFeaturesAvailable.Add(new CustomerVisibleFeature { Name = "Fax driver", IsCritical = true });
+            SoftwareToInstallPageViewModel page = Page<SoftwareToInstallPageViewModel>();
+            string[] expected = { "Printer driver", "Fax driver", "Scan software", "IXVEVO Product Improvement Study" };
+            Assert.Equal(expected, page.Features.Select(f => f.Name));
+            Assert.Equal(expected, page.Features.Select(f => f.Name));
+        }
+
+        [Fact]
+        public void WifiSetUpOverUsbTakesThePcsActiveNetworkWithItsKey()
+        {
+            m_installManager.ConnectionState.SetState(ConnectionStatusType.ConnectionChoicePageVisited);
+            m_installManager.ConnectionSelection = DeviceConnectionType.Wireless;
+            PleaseWaitPageViewModel page = Page<PleaseWaitPageViewModel>();
+            page.UpdateProgress();
+            Assert.Equal("AutoCredentialsPage", page.NextPage);
+            Assert.Equal("Office", m_installManager.SelectedWifiNetwork.AccessPointSSID);
+            Assert.Equal("office-key", m_installManager.SelectedWifiNetwork.Password);
+        }
+
+        [Fact]
+        public void ReconfigureSearchRetriesByTheIPv4AddressAfterTheHardwareAddress()
+        {
+            m_installManager.ConnectionState.SetState(ConnectionStatusType.ExpectedStateNetwork);
+            m_installManager.DiscoverySelection = new DeviceDiscoverySelection
+            {
+                DiscoverySelectionType = DeviceDiscoveryType.Hardware, HardwareAddress = "00:1B:78:00:00:99", IPv4Address = "127.0.0.12"
+            };
+            DiscoveryProgressPageViewModel page = Page<DiscoveryProgressPageViewModel>();
+            ManualResetEvent settled = new ManualResetEvent(false);
+            page.PropertyChanged += (s, e) => { if (e.PropertyName == "DiscoveryProgressExpired") settled.Set(); };
+            page.UpdateProgress();
+            Assert.True(settled.WaitOne(10000));
+            Assert.Equal("DisconnectUSBPage", page.NextPage);
+            Assert.Equal("127.0.0.12", m_installManager.NetworkDeviceToInstall.IPv4Address);
         }
     }
 }

@@ -318,6 +318,11 @@ namespace IXVEVO.UserInterface.CSI.View
 			m_csiViewModel.AllowWirelessCredentialGathering = false;
 		}
 
+		private void OverlayLabel_Click(object sender, MouseButtonEventArgs e)
+		{
+			m_csiViewModel.CloseOverlay();
+		}
+
 		private void btnMoreOptions_Click(object sender, RoutedEventArgs e)
 		{
 			expDocsAndSupport.IsExpanded = !expDocsAndSupport.IsExpanded;

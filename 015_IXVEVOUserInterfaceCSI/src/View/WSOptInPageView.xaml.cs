@@ -3,6 +3,8 @@ using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using System.Diagnostics;
+using System.Windows.Navigation;
 
 namespace IXVEVO.UserInterface.CSI.View
 {
@@ -23,6 +25,15 @@ namespace IXVEVO.UserInterface.CSI.View
         private void OnAction(object sender, RoutedEventArgs e)
         {
             PageActions.Run(sender, e);
+        }
+
+        /// <summary>
+        /// Opens the link through the shell; a Window does not navigate by itself.
+        /// </summary>
+        private void hyperlink_RequestNavigate(object sender, RequestNavigateEventArgs e)
+        {
+            Process.Start(new ProcessStartInfo(e.Uri.AbsoluteUri));
+            e.Handled = true;
         }
     }
 }

@@ -1148,7 +1148,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                                                 // so no page change is raised until a later
                                                 // completion settles.
                                                 SubscribeToInstMgrDiscoveryProgressEvents();
-                                                InstallManager.StartNetworkDeviceDiscovery(InstallManager.NetworkModelFilter, InstallManager.DiscoverySelection.HardwareAddress, InstallManager.DiscoverySelection.DiscoverySelectionType);
+                                                InstallManager.StartNetworkDeviceDiscovery(InstallManager.NetworkModelFilter, InstallManager.DiscoverySelection.IPv4Address, InstallManager.DiscoverySelection.DiscoverySelectionType);
                                                 break;
 
                                             case DeviceDiscoveryType.IPv4Address:

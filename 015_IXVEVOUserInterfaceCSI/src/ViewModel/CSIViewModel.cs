@@ -37,6 +37,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
         private bool m_isReconfigWireless;
         private bool m_isCancelInstall;
         private bool m_isRebootNeeded;
+        private bool m_isSkipConnectUSB;
         private string m_overlayText;
         private bool m_showWirelessCredentialOverlay;
         private NavigationPageItem m_selectedNavigationPage;
@@ -152,6 +153,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                 if (value != null && !ActionInvoker.IsInteractionBlocked)
                 {
                     m_pages[WizardFlow.NavigationPage].CurrentNavigationPage = value;
+                    m_pages[WizardFlow.NavigationPage].RaisePropertyChanged("CurrentNavigationPage");
                     ShowPage(WizardFlow.NavigationPage);
                 }
             }
@@ -176,6 +178,15 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
         public string OverlayText
         {
             get { return m_overlayText; }
+        }
+
+        /// <summary>
+        /// A click on the message closes it.
+        /// </summary>
+        public void CloseOverlay()
+        {
+            m_overlayText = null;
+            RaisePropertyChanged("OverlayText");
         }
 
         /// <summary>
@@ -298,7 +309,13 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
 
         private void MoveOn(string next)
         {
+            string nextBeforeExit = m_currentPage.NextPage;
             m_currentPage.OnPageExit();
+            // A page may still choose where it leads while it is left (RebootIsNeeded).
+            if (m_currentPage.NextPage != nextBeforeExit)
+            {
+                next = m_currentPage.NextPage;
+            }
             if (next == null)
             {
                 Close();
@@ -347,6 +364,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             page.IsConnectAnother = m_isConnectAnother;
             page.IsReconfigWireless = m_isReconfigWireless;
             page.IsCancelInstall = m_isCancelInstall;
+            page.IsSkipConnectUSBSelected = m_isSkipConnectUSB;
             page.IsRebootNeeded = m_isRebootNeeded || m_installManager.IsRebootNeeded;
             page.NavigationPageLaunchItems = new ListWrappingObservableCollection<List<LaunchActionItem>>(
                 m_installManager.NavigationPages.Select(p => p.LaunchItems).ToList());
@@ -423,6 +441,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                     break;
                 case "SkipConnectUSB":
                 case "NoSkipConnectUSB":
+                    m_isSkipConnectUSB = signal == "SkipConnectUSB";
                     break;
                 case "SetFocusToBackButton":
                     Raise(SetFocusToBackButton);
@@ -466,6 +485,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                     break;
                 case "ReLaunchReConfigWireless":
                     m_isReconfigWireless = true;
+                    m_installManager.IsWirelessReConfig = true;
                     page.NextPage = WizardFlow.SystemChecksPage;
                     break;
                 case "ReLaunchBonusPack":
@@ -486,6 +506,9 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                 case "WsowMoreInfoOverlay":
                     m_overlayText = ResourceManagerService.GetResourceString("Resources", "strWifiAutoConfigStr1");
                     RaisePropertyChanged("OverlayText");
+                    break;
+                case "IsUninstallComplete":
+                    CloseOverlay();
                     break;
                 case "ShowAllowWirelessCredentialGathering":
                     m_showWirelessCredentialOverlay = true;

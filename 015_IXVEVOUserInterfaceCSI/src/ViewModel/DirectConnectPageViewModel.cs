@@ -28,6 +28,14 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             this.InstallPhase = InstallPhaseType.ConnectTheDevice;
             DeviceConnectionDetected = false;
             m_pageName = "DirectConnectPage";
+            // A device found hides the skip check box.
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "DeviceConnectionDetected")
+                {
+                    RaisePropertyChanged("ShouldSkipCheckBoxBeVisibile");
+                }
+            };
         }
         #endregion
 

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Threading;
 using Caliburn.PresentationFramework.Filters;
 using IXVEVO.CommonTools.CSI;
 using IXVEVO.InstallManager.CSI;
@@ -164,6 +165,9 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             // The lists are rebuilt from the install manager on every load. The selection goes
             // back to it on page exit, so choices carry over when the page is revisited.
             GatherInstallManagerData();
+            // The install is complete: the usage-study scheduler learns the user's choice. It
+            // runs on a pool thread, as it waits for the scheduler to exit.
+            ThreadPool.QueueUserWorkItem(o => TempLaunchPonyExpress());
         }
 
         /// <summary>

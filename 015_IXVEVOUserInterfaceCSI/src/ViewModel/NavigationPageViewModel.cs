@@ -29,6 +29,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
 							// not a NavigationPageItem. An empty list leaves the current page
 							// unchanged.
 							CurrentNavigationPage = lb.Items.CurrentItem as NavigationPageItem;
+							RaisePropertyChanged("CurrentNavigationPage");
 						}
 					}
 					else

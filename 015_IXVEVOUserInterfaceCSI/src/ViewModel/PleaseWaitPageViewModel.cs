@@ -476,13 +476,12 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             if (activeWifiProfileFromPC.IsNotNull())
             {
                 Logger.LogVerbose("Found active Network. PC SSID : " + activeWifiProfileFromPC.AccessPointSSID, LogCat.UI);
-                activeWifiBSSID = activeWifiProfileFromPC.AccessPointBSSID.ToLowerInvariant();
+                activeWifiBSSID = activeWifiProfileFromPC.AccessPointBSSID.Replace(":", "").ToLowerInvariant();
 
                 foreach (var entry in InstallManager.CashedDiscoveredWifiList)
                 {
-                    // Device BSSIDs have their colons stripped and are lowercased, while the PC
-                    // BSSID is only lowercased. A match therefore needs the PC value without
-                    // colons, e.g. "a0b1c2d3e4f5" matches "A0:B1:C2:D3:E4:F5".
+                    // Both BSSIDs are compared without colons and lowercased, so "a0:b1:c2:d3:e4:f5"
+                    // matches "A0B1C2D3E4F5".
                     current_BSSID = entry.AccessPointBSSID.Replace(":", "").ToLowerInvariant();
 
                     if (WiFiCompatibility.Compatible == entry.AccessPointCompatibility && activeWifiBSSID == current_BSSID)

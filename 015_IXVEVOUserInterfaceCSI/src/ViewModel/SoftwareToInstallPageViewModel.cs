@@ -39,18 +39,19 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
 
         /// <summary>
         /// This getter reorders the install manager's own list and returns that list, not a copy.
-        /// Each critical item is moved to index 0 in turn, so critical items end up reversed:
-        /// [A(c), X, B(c)] becomes [B, A, X].
+        /// The critical items are moved to the front in their order: [A(c), X, B(c)] becomes
+        /// [A, B, X], on every read.
         /// </summary>
         public List<CustomerVisibleFeature> Features
         {
             get
             {
                 List<CustomerVisibleFeature> criticalProducts = this.InstallManager.InstallFeaturesAvailable.FindAll(p1 => p1.IsCritical == true);
+                int front = 0;
                 foreach (CustomerVisibleFeature cvf in criticalProducts)
                 {
                     this.InstallManager.InstallFeaturesAvailable.Remove(cvf);
-                    this.InstallManager.InstallFeaturesAvailable.Insert(0, cvf);
+                    this.InstallManager.InstallFeaturesAvailable.Insert(front++, cvf);
                 }
                 List<CustomerVisibleFeature> features = this.InstallManager.InstallFeaturesAvailable;
                 return features;

@@ -47,7 +47,10 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
 
         /// <summary>
         /// Where a page that sets no NextPage leads: the start pages in their order, the pages
-        /// of AgreeToInstallPage back to it, else by install phase; null at the end.
+        /// of AgreeToInstallPage back to it, the network join after manual Wi-Fi entry, the
+        /// device's set-up again after a cable was changed, the connection choice when the device
+        /// has no wireless, else by install phase; null at the end (NavigationPage closes a
+        /// documentation-only install).
         /// </summary>
         public static string NextPage(string pageName, InstallPhaseType phase)
         {
@@ -63,6 +66,12 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                 case PreparingToInstallPage: return ConnectionChoicePage;
                 case ErrorPage: return ExitPage;
                 case InstallCompletePage: return ExitPage;
+                case "WifiManualSSIDPage": return "PleaseWaitWifiPage";
+                case "DisconnectEthernetPage":
+                case "ReconnectUSBPage":
+                    return PleaseWaitPage;
+                case "DeviceNotWirelessPage": return ConnectionChoicePage;
+                case NavigationPage: return null;
             }
             switch (phase)
             {
