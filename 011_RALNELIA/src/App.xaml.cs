@@ -352,9 +352,10 @@ namespace RALNELIA
                 try
                 {
                     XmlSerializer fromJson = new XmlSerializer(typeof(SchedulerData));
-                    TextReader readFileStream = new StreamReader(dataPath);
-                    returnData = (SchedulerData)fromJson.Deserialize(readFileStream);
-                    readFileStream.Close();
+                    using (TextReader readFileStream = new StreamReader(dataPath))
+                    {
+                        returnData = (SchedulerData)fromJson.Deserialize(readFileStream);
+                    }
 
                     Trace.WriteLine("UI LoadSchedulerData: finished loading file into schedulerData");
                 }

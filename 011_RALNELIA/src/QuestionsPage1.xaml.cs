@@ -221,10 +221,11 @@ namespace RALNELIA
 
             // After we compare something, reset value
             App.typeWhere = (int)WhereBoxChoices.SelectedValue;
+            // The questions below start again on their prompts, which never qualify.
+            ActivateProceedButton(false);
 
             // Index 1 asks only printers. Index 2 asks printers, time used and industry. Index 3
-            // asks people and industry. Any other index clears the later answers and disables
-            // submit.
+            // asks people and industry. Any other index clears the later answers.
             if (WhereBoxChoices.SelectedIndex == 1)
             {
                 PrintersBlock1.Visibility = Visibility.Visible;
