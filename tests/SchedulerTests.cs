@@ -119,15 +119,33 @@ namespace FrontEnd.Tests
         }
 
         [Fact]
-        public void UninstallDeletesTheDriverFolder()
+        public void SyncCopiesTheLatestPortFileAndSkipsAFolderWithoutOne()
+        {
+            Directory.CreateDirectory(m_driverFolder);
+            HPLJUTHelper.SyncSchedulerData(DeviceServiceFixture.DriverA, m_devices);
+            Assert.Empty(Directory.GetFiles(m_driverFolder));
+            Assert.True(new ScheduleManager().InitScheduler(m_driverFolder, Port, true, true));
+            HPLJUTHelper.SyncSchedulerData(DeviceServiceFixture.DriverA, m_devices);
+            Assert.Equal(File.ReadAllText(m_portFile), File.ReadAllText(Path.Combine(m_driverFolder, "IP_127.0.0.22.xml")));
+        }
+
+        [Fact]
+        public void UninstallDeletesTheDriverFolderAndNeedsTheProduct()
         {
             Assert.True(new ScheduleManager().InitScheduler(m_driverFolder, Port, true, false));
+            Uninstall("");
+            Assert.True(File.Exists(m_portFile));
+            Uninstall(" /prod \"" + DeviceServiceFixture.DriverA + "\"");
+            Assert.False(Directory.Exists(m_driverFolder));
+        }
+
+        private static void Uninstall(string product)
+        {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HPLJUTSCH.exe");
-            using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" /uninstalldel /prod \"" + DeviceServiceFixture.DriverA + "\"") { UseShellExecute = false }))
+            using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" /uninstalldel" + product) { UseShellExecute = false }))
             {
                 Assert.True(process.WaitForExit(60000));
             }
-            Assert.False(Directory.Exists(m_driverFolder));
         }
 
         private void Run()

@@ -45,6 +45,12 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
                 }
             }
 
+            // Without a config file there is nothing to copy
+            if (latestFile.Length == 0)
+            {
+                return;
+            }
+
             // Simply copy the lastest file to the rest, overwriting all
             List<string> hpuDeviceList = devEnum.GetListOfDevices(productName);
             foreach (string deviceName in hpuDeviceList)
@@ -112,7 +118,14 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
         {
             XmlDocument xDoc = new XmlDocument();
             xDoc.XmlResolver = null;
-            xDoc.Load(filePath);
+            try
+            {
+                xDoc.Load(filePath);
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
             XmlNode node = xDoc.SelectSingleNode("SchedulerData");
             if (node != null)
             {

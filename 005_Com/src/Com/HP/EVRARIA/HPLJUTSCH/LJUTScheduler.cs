@@ -61,7 +61,7 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
 
             if (args.Length > 0)
             {
-                Trace.Write("Command Line args (" + args.Length + "): " + args.ToString());
+                Trace.Write("Command Line args (" + args.Length + "): " + string.Join(" ", args));
 
                 if (Array.IndexOf(args, "/test") >= 0)
                 {
@@ -264,8 +264,9 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
                             Trace.WriteLine("InstantiateProducts: ProductName not supplied, could be data file, ScheduleManager not called for " + fileName);
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        Trace.WriteLine("InstantiateProducts: Error for " + fileName + ": " + ex.Message);
                     }
                 }
             }
@@ -305,13 +306,12 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
             }
         }// UninstallCleanUp()
 
-        // Check that a path resolves to the base folder or a location below it
+        // Check that a path resolves to a location below the base folder, not to the folder itself
         private static bool IsWithinFolder(string baseFolder, string path)
         {
             string fullBase = Path.GetFullPath(baseFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
             string fullPath = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-            return fullPath.Equals(fullBase, StringComparison.OrdinalIgnoreCase)
-                || fullPath.StartsWith(fullBase + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
+            return fullPath.StartsWith(fullBase + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
         }
 
     }//LJUTScheduler

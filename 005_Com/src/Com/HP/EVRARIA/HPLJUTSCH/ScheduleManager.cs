@@ -147,9 +147,10 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
             try
             {
                 XmlSerializer mySerializer = new XmlSerializer(typeof(Com.HP.EVRARIA.HPLJUTBES.SchedulerData));
-                TextReader textReader = new StreamReader(dataPath);
-                mySchedule = (Com.HP.EVRARIA.HPLJUTBES.SchedulerData)mySerializer.Deserialize(textReader);
-                textReader.Close();
+                using (TextReader textReader = new StreamReader(dataPath))
+                {
+                    mySchedule = (Com.HP.EVRARIA.HPLJUTBES.SchedulerData)mySerializer.Deserialize(textReader);
+                }
                 Trace.WriteLine("LoadSchedulerData: SchedulerData finished loading file");
             }
             catch (Exception e)
