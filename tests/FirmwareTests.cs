@@ -44,10 +44,14 @@ namespace FrontEnd.Tests
         {
             RecordingLogger logger = new RecordingLogger();
             XMLFirmwareImageInfoBuilder builder = new XMLFirmwareImageInfoBuilder(logger);
-            FirmwareImageInfo image = builder.CreateList(
+            List<FirmwareImageInfo> images = builder.CreateList(
                 "<Images><FirmwareImage Model='Model A'><Path>a.bdl</Path><Name>a.bdl</Name><Version>2.0</Version>" +
-                "<Size>1024</Size><Date>20261201</Date><ProgrammingTime>30</ProgrammingTime></FirmwareImage></Images>").Single();
-            Assert.Equal("Model A", image.Model);
+                "<Size>1024</Size><Date>20261201</Date><ProgrammingTime>30</ProgrammingTime></FirmwareImage>" +
+                "<FirmwareImage Model='Model B'><Path>b.bdl</Path><Date>01.12.2026</Date></FirmwareImage></Images>");
+            Assert.Equal(new[] { "Model A", "Model B" }, images.Select(i => i.Model));
+            Assert.Equal(DateTime.MinValue, images[1].Date);
+            FirmwareImageInfo image = images[0];
+            Assert.Equal(new DateTime(2026, 12, 1), image.Date);
             Assert.Equal(1024, image.Size);
             Assert.Equal(30, image.ProgrammingTime);
             Assert.Empty(builder.CreateList("<Images><FirmwareImage"));
@@ -136,11 +140,40 @@ namespace FrontEnd.Tests
             Assert.DoesNotContain("DeviceReconnectStart", events);
         }
 
-        private static List<string> Update(byte[] image)
+        [Fact]
+        public void CancelWaitsForTheRunningUpdateAloneAndRaisesOnlyUpdateCanceled()
+        {
+            FirmwareUpdater updater = new FirmwareUpdater(new RecordingLogger()) { TimeReconnectRetryIntervalSec = 10, TimePostReconnectGraceSec = 5 };
+            Assert.True(Task.Run(() => updater.Cancel()).Wait(5000));
+            TcpListener printer = new TcpListener(IPAddress.Parse(PrinterAddress), RawPrinter.RawPort);
+            printer.Start();
+            try
+            {
+                Assert.Equal("UpdateComplete", Update(new byte[] { 1 }, updater).Last());
+                List<string> outcome = new List<string>();
+                ManualResetEvent reconnecting = new ManualResetEvent(false);
+                updater.DeviceReconnectStart += (s, e) => reconnecting.Set();
+                updater.UpdateFailure += (s, e) => outcome.Add("UpdateFailure");
+                updater.UpdateCanceled += (s, e) => { Thread.Sleep(500); outcome.Add("UpdateCanceled"); };
+                updater.StartUpdate(new MemoryStream(new byte[] { 2 }), new RawPrinter(PrinterAddress), 3);
+                Thread.Sleep(1000);
+                printer.Stop();
+                Assert.True(reconnecting.WaitOne(10000));
+                Thread.Sleep(500);
+                updater.Cancel();
+                Assert.Equal(new[] { "UpdateCanceled" }, outcome);
+            }
+            finally
+            {
+                printer.Stop();
+            }
+        }
+
+        private static List<string> Update(byte[] image, FirmwareUpdater updater = null)
         {
             List<string> events = new List<string>();
             ManualResetEvent done = new ManualResetEvent(false);
-            FirmwareUpdater updater = new FirmwareUpdater(new RecordingLogger()) { TimeReconnectRetryIntervalSec = 1, TimePostReconnectGraceSec = 5 };
+            updater = updater ?? new FirmwareUpdater(new RecordingLogger()) { TimeReconnectRetryIntervalSec = 1, TimePostReconnectGraceSec = 5 };
             updater.UpdateProgressChange += (s, e) => { lock (events) events.Add("Progress " + e.Value); };
             updater.DeviceReconnectStart += (s, e) => { lock (events) events.Add("DeviceReconnectStart"); };
             updater.UpdateComplete += (s, e) => { lock (events) events.Add("UpdateComplete"); done.Set(); };

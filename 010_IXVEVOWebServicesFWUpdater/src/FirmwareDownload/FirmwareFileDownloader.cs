@@ -70,6 +70,7 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareDownload
                 if(e.Error != null)
                 {
                     DownloadFailure(this, new IXVEVO.WebServices.Common.Tools.EventArgs<string>(e.Error.Message));
+                    return;
                 }
 
                DownloadComplete(this, new IXVEVO.WebServices.Common.Tools.EventArgs<byte[]>(e.Result));

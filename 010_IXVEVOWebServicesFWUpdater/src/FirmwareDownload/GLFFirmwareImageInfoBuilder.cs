@@ -22,7 +22,7 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareDownload
 
         public List<FirmwareImageInfo> CreateList(string fileAsString)
         {
-            byte[] byteArray = Encoding.ASCII.GetBytes(fileAsString);
+            byte[] byteArray = Encoding.UTF8.GetBytes(fileAsString);
             MemoryStream fileStream = new MemoryStream(byteArray);
 
             List<FirmwareImageInfo> imageList = new List<FirmwareImageInfo>();

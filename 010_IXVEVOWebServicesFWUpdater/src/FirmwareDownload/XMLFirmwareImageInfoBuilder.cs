@@ -76,7 +76,9 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareDownload
         
         private DateTime GetDateTime(string dateString)
         {
-	        return DateTime.ParseExact(dateString, "yyyyMMdd", new CultureInfo("en-US", false));
+	        // A missing or unreadable date leaves DateTime.MinValue, as in the GLF list.
+	        DateTime date;
+	        return DateTime.TryParseExact(dateString, "yyyyMMdd", new CultureInfo("en-US", false), DateTimeStyles.None, out date) ? date : DateTime.MinValue;
         }
     }
 }

@@ -91,7 +91,8 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareUpdate
 
         #region thread synchro members
 
-        private readonly ManualResetEvent m_evtUpdateThreadDone = new ManualResetEvent(false);
+        // Signaled while no update runs, so a Cancel without one does not block.
+        private readonly ManualResetEvent m_evtUpdateThreadDone = new ManualResetEvent(true);
         private readonly ManualResetEvent m_cancelEvent         = new ManualResetEvent(false);
 
         #endregion
@@ -161,6 +162,9 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareUpdate
             // The expected time is stored so that TimeToRebootAfterFwUpdate and TotalUpdateTime
             // reflect it once the worker thread starts.
             m_upateTimeSec = updateTimeSec;
+            // A Cancel made while no update ran does not cancel this one, and Cancel now waits for it.
+            m_cancelEvent.Reset();
+            m_evtUpdateThreadDone.Reset();
 
             var t = new Thread((mainState) =>
                                     {
@@ -215,9 +219,7 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareUpdate
                                                 UpdateCanceled(this, System.EventArgs.Empty);
                                             }
                                         }//-- using: progressTimer
-                                        // Cancel waits on this event; it is never reset, so after
-                                        // the first run Cancel returns at once even if a later
-                                        // update is still going.
+                                        // Cancel waits on this event; StartUpdate resets it.
                                         m_evtUpdateThreadDone.Set();
                                     }
                                 );
@@ -359,6 +361,7 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareUpdate
                     // This blocks until the handler signals, which happens on success, timeout or
                     // cancel, so the outcome checks below see the final deviceState.
                     evtDoneConnecting.WaitOne();
+                    evtDoneConnecting.Close();
 
                         m_logger.Log(string.Format("Able to reconnect to device ({0}) at: {1}", deviceState != null, Environment.TickCount));
 
@@ -369,11 +372,10 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareUpdate
 
                             UpdateComplete(this, System.EventArgs.Empty);
                         }
-                        else
+                        else if (!m_cancelEvent.WaitOne(0))
                         {
-                            // After a cancel during polling deviceState is still null, so
-                            // UpdateFailure is raised here and UpdateCanceled follows from
-                            // StartUpdate.
+                            // After a cancel during polling deviceState is still null too; that
+                            // outcome is UpdateCanceled, raised from StartUpdate alone.
                             UpdateFailure(this, new EventArgs<string>(""));
                         }
                 }//-- using: retryTimer
@@ -425,7 +427,7 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareUpdate
         public void Cancel()
         {
             // This blocks the caller until the worker thread finishes, which can take up to the
-            // full retry interval or the reconnect wait.
+            // full retry interval or the reconnect wait; without an update it returns at once.
             m_cancelEvent.Set();
             m_evtUpdateThreadDone.WaitOne();
         }
