@@ -68,7 +68,9 @@ namespace IXVEVO.InstallManager.CSI
                 hpWSDInstall.CreateNoWindow = true;
                 proc.StartInfo = hpWSDInstall;
                 proc.Start();
-                // Waits with no timeout, so a tool that hangs blocks the caller indefinitely.
+                // The output is drained so the tool cannot block on a full pipe; the wait has no
+                // timeout, so a tool that hangs blocks the caller indefinitely.
+                proc.StandardOutput.ReadToEnd();
                 proc.WaitForExit();
 
                 exitCode = proc.ExitCode;
@@ -77,6 +79,10 @@ namespace IXVEVO.InstallManager.CSI
             catch (Exception ex)
             {
                 m_logger.LogInfo("InstalWSD:StartNetworkSettingProcess - error :" + ex, LogCat.DEVELOPER);
+            }
+            finally
+            {
+                proc.Dispose();
             }
 
             // -1 means the tool could not be started or waited on; callers treat every code other
@@ -150,12 +156,13 @@ namespace IXVEVO.InstallManager.CSI
                     hpWSDInstall.WindowStyle = ProcessWindowStyle.Hidden;
                     hpWSDInstall.UseShellExecute = false;
                     hpWSDInstall.CreateNoWindow = true;
-                    // Standard error is redirected but never read, so a tool that writes a lot to
-                    // it could fill that pipe and stall.
+                    // Standard error is redirected and read in the background, where it is
+                    // dropped, so a tool that writes a lot to it cannot fill that pipe and stall.
                     hpWSDInstall.RedirectStandardError = true;
                     hpWSDInstall.RedirectStandardOutput = true;
                     proc.StartInfo = hpWSDInstall;
                     proc.Start();
+                    proc.BeginErrorReadLine();
                     // Standard output is read to the end before WaitForExit so the tool cannot
                     // block on a full output pipe while this process waits for it to exit.
                     result = proc.StandardOutput.ReadToEnd();
@@ -176,6 +183,10 @@ namespace IXVEVO.InstallManager.CSI
                 catch (Exception ex)
                 {
                     m_logger.LogInfo("InstalWSD:InstallDeviceSharingOn - error :" + ex, LogCat.DEVELOPER);
+                }
+                finally
+                {
+                    proc.Dispose();
                 }
             }
             m_logger.LogInfo("InstalWSD:StartProcess - result: " + isSuccess, LogCat.DEVELOPER);
@@ -216,6 +227,8 @@ namespace IXVEVO.InstallManager.CSI
                     hpWSDInstall.CreateNoWindow = true;
                     proc.StartInfo = hpWSDInstall;
                     proc.Start();
+                    // The output is drained so the tool cannot block on a full pipe.
+                    proc.StandardOutput.ReadToEnd();
                     proc.WaitForExit();
                     Int32 exitCode = proc.ExitCode;
                     // As with the other commands, only exit code 1 counts as success.
@@ -228,6 +241,10 @@ namespace IXVEVO.InstallManager.CSI
                 {
                     m_logger.LogInfo("InstalWSD:InstallDeviceSharingOn - error :" + ex, LogCat.DEVELOPER);
                     isSuccess = false;
+                }
+                finally
+                {
+                    proc.Dispose();
                 }
             }
 
