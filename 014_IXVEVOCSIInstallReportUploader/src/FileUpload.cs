@@ -77,7 +77,7 @@ namespace IXVEVO.CSI.InstallReportUploader
                     Timer(60000, 1);
                                         
                     // The loop polls until the job leaves queued, connecting or transferring, or
-                    // until the timer started above sets m_timeOut.
+                    // until the timer started above sets m_timeOut; a job still active then is canceled.
                     BG_JOB_STATE jobStateResult;
 
                     while (true)
@@ -113,6 +113,13 @@ namespace IXVEVO.CSI.InstallReportUploader
                         m_logger.Info("Canceling upload");
                         copyJob.Cancel();
                         }
+                    else if (jobStateResult != BG_JOB_STATE.BG_JOB_STATE_TRANSFERRED)
+                    {
+                        // The job has not transferred, as when the wait timed out while it was active.
+                        m_logger.Error("Upload not finished, job state: {0}", jobStateResult);
+                        m_logger.Info("Canceling upload");
+                        copyJob.Cancel();
+                    }
                         else
                     {
                         copyJob.Complete();
@@ -125,11 +132,17 @@ namespace IXVEVO.CSI.InstallReportUploader
                 if (copyJob != null)
                 {
                     copyJob.Cancel();
-                    m_logger.ErrorException("Upload exception:", ex);
                 }
+                m_logger.ErrorException("Upload exception:", ex);
             }
             finally
             {
+                if (aTimer != null)
+                {
+                    aTimer.Dispose();
+                }
+
+
                 // Both COM references are released whether the upload succeeded, failed or threw;
                 // only a COM object can be released.
                 if (copyJob != null && Marshal.IsComObject(copyJob))

@@ -83,6 +83,7 @@ namespace IXVEVO.CSI.InstallReportUploader
                     m_catalogService.Disposed += (s, e) => { evtDisposedComplete.Set(); };
                     m_catalogService.Dispose();
                     evtDisposedComplete.WaitOne(2000);
+                    evtDisposedComplete.Close();
                 }
             }
             catch (Exception ex)

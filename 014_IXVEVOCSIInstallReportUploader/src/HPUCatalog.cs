@@ -76,14 +76,14 @@ namespace IXVEVO.CSI.InstallReportUploader
             if (systemIdType != null)
             {
                 UploadContent uploadContent = GetUploadContent(contentId, systemIdType.LanguageId);
-                if (uploadContent != null && uploadContent.Contents != null)
+                if (uploadContent != null && uploadContent.Contents != null && uploadContent.Contents.Length > 0)
                 {
                     // Only the first entry of Contents is used.
                     m_logger.Info("GetUploadPackageData(), Upload FileName: {0}", uploadContent.Contents[0].UploadFilePath);
                     fileName = uploadContent.Contents[0].UploadFilePath;
                 }
                 else
-                    m_logger.Error("GetUploadPackageData(), UploadContent is null");
+                    m_logger.Error("GetUploadPackageData(), UploadContent is null or empty");
             }
             else
             {

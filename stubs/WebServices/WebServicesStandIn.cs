@@ -157,7 +157,8 @@ namespace WebServices
                     {
                         return Result(call);
                     }
-                    return Result(call, new XElement(Name("Contents"), new XElement(Name("UploadFile"),
+                    // A product without an upload file has empty contents.
+                    return Result(call, new XElement(Name("Contents"), product.Attribute("UploadFile") == null ? null : new XElement(Name("UploadFile"),
                         new XElement(Name("UploadFilePath"), (string)product.Attribute("UploadFile")))));
 
                 default:
