@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using Caliburn.PresentationFramework.Actions;
 using Caliburn.PresentationFramework.Filters;
 using IXVEVO.CommonTools.CSI;
+using IXVEVO.DeviceCommunication.CSI;
 using IXVEVO.InstallManager.CSI;
 using IXVEVO.UserInterface.CSI.ViewModel;
 using Xunit;
@@ -153,6 +155,34 @@ namespace FrontEnd.Tests
             Assert.Equal("AutoCredentialsPage", page.NextPage);
             Assert.Equal("Office", m_installManager.SelectedWifiNetwork.AccessPointSSID);
             Assert.Equal("office-key", m_installManager.SelectedWifiNetwork.Password);
+        }
+
+        [Fact]
+        public void WifiListWithoutASelectionLeadsToManualEntry()
+        {
+            m_installManager.CashedDiscoveredWifiList = new List<WiFiNetworkArchitecture>();
+            WifiNetworksFoundPageViewModel page = Page<WifiNetworksFoundPageViewModel>();
+            Assert.Empty(page.DiscoveredNetworks);
+            page.SelectedNetwork = null;
+            Assert.Equal("WifiManualSSIDPage", page.NextPage);
+
+            m_installManager.AssociateWithANetwork(new WiFiNetworkArchitecture(new SilentLog()) { AccessPointSSID = "Guests" });
+            m_installManager.SetCurrentWiFiNetwork();
+            Assert.Empty(page.DiscoveredNetworks);
+            page.ManualSSID(false);
+            Assert.Equal("WifiManualSSIDPage", page.NextPage);
+        }
+
+        [Fact]
+        public void ManualEntryUnlocksANetworkOfUnknownSecurity()
+        {
+            m_installManager.SelectedWifiNetwork = new WiFiNetworkArchitecture(new SilentLog())
+            {
+                AccessPointSSID = "Lab", AccessPointEncryptionType = WiFiEncryptionType.UNKNOWN
+            };
+            WifiManualSSIDPageViewModel page = Page<WifiManualSSIDPageViewModel>();
+            page.OnPageLoad();
+            Assert.False(page.LockSSIDAndEncType);
         }
 
         [Fact]

@@ -20,7 +20,11 @@ namespace IXVEVO.UserInterface.CSI.View
         void OnLoaded(object sender, RoutedEventArgs e)
         {
             // A tick every 100 ms, turning 30 degrees each time, gives one full turn every 12
-            // ticks, or 1.2 seconds.
+            // ticks, or 1.2 seconds. A timer from an earlier load is released first.
+            if (timer != null)
+            {
+                timer.Dispose();
+            }
             timer = new Timer(100);
             timer.Elapsed += OnTimerElapsed;
             timer.Start();

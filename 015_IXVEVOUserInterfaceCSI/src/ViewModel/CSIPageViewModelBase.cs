@@ -816,6 +816,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             UnSubscribeToPnPDisconnectEvents();
             UnSubscribeToInstMgrUninstallEvents();
             UnSubscribeToPostInstallEvents();
+            UnSubscribeToInstMgrWsowEvents();
         }
         #endregion
         #region event delegates

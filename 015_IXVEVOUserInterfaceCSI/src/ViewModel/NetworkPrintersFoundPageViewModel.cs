@@ -172,14 +172,14 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
         {
             // The current target is saved and Next switches to the disconnect page at once. A
             // thread-pool thread then checks again, passing true, and restores the saved target if
-            // the device is gone. That write to NextPage can land after the page has finished
-            // loading.
+            // the device is gone and Next still leads to the disconnect page, so a target the user
+            // chose meanwhile stays.
             m_previousNextPage = NextPage;
             NextPage = USBDisconnectNextPage;
             Logger.LogVerbose("changing next page because SmartInstall device was connected", LogCat.InstallInterface, LogVerb.Procedure);
             ThreadPool.QueueUserWorkItem(o =>
             {
-                if (!InstallManager.IsSmartInstallDeviceConnected(true))
+                if (!InstallManager.IsSmartInstallDeviceConnected(true) && NextPage == USBDisconnectNextPage)
                 {
                     NextPage = m_previousNextPage;
                     Logger.LogVerbose("SmartInstall device no longer connected. Changing to previousPage: " + m_previousNextPage,

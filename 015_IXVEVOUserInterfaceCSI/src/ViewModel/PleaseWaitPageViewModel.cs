@@ -207,6 +207,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                         catch (Exception ex3)
                         {
                             Logger.LogError("U/I UpdateProgress Exception: " + ex3.Message, LogCat.Config);
+                            RaisePropertyChanged("ErrorPage");
                         }
                     }
                 }
@@ -589,6 +590,8 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             if (!(ReturnStatusType.OperationPending == retVal))
             {
                 Logger.LogError("Could not start Discovery", LogCat.Interactions);
+                InstallManager.StatusEvent -= new EventHandler(StatusEventReceiver);
+                InstallManager.NetworkDeviceDiscoveryComplete -= new EventHandler(CompleteEventReceiver);
                 return ReturnStatusType.FinishedFailed;
             }
 
@@ -611,6 +614,8 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                 // branch is checked before the return status, even though this path also returns
                 // FinishedFailed.
                 InstallManager.IsNetworkHWFirstDeviceNotFound = true;
+                InstallManager.StatusEvent -= new EventHandler(StatusEventReceiver);
+                InstallManager.NetworkDeviceDiscoveryComplete -= new EventHandler(CompleteEventReceiver);
                 return ReturnStatusType.FinishedFailed;
             }
             else

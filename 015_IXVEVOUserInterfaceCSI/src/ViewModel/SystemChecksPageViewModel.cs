@@ -117,9 +117,10 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             }
             catch (Exception exc)
             {
-                // Any exception, including one from the USB steps, skips RunSystemChecks and is
-                // only logged.
+                // Any exception, including one from the USB steps, skips RunSystemChecks and leads
+                // to the error page.
                 Logger.LogError("U/I UpdateProgress Exception: " + exc.Message, LogCat.InstallManager);
+                RaisePropertyChanged("ErrorPage");
             }
         }
         #endregion

@@ -63,6 +63,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             catch (Exception ex)
             {
                 Logger.LogError("U/I UpdateProgress Exception: " + ex.Message, LogCat.All);
+                RaisePropertyChanged("ErrorPage");
             }
         }
 

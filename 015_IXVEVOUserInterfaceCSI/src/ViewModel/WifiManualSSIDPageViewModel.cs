@@ -199,8 +199,8 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
         {
             Logger.InstallReportInfo("ManualSSIDPagePresented=true");
             IsShowTextCheckBoxChecked = false;
-            // The fields start locked. They unlock only for a hidden SSID or when no network was
-            // selected, and any VSA codes lock them again below.
+            // The fields start locked. They unlock only for a hidden SSID, an unknown security type
+            // or when no network was selected, and any VSA codes lock them again below.
             LockSSIDAndEncType = true;
             RaisePropertyChanged("LockSSIDAndEncType");
             EnableNext();
@@ -224,6 +224,11 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                         if (m_wifiSecType != WiFiEncryptionType.UNKNOWN)
                         {
                             LockSSIDAndEncType = true;
+                            RaisePropertyChanged("LockSSIDAndEncType");
+                        }
+                        else
+                        {
+                            LockSSIDAndEncType = false;
                             RaisePropertyChanged("LockSSIDAndEncType");
                         }
                     }

@@ -62,11 +62,10 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             set
             {
                 m_selectedNetwork = value;
-                // The value must be non-null, because the logging below and
-                // DeviceAlreadyAssociated read its members.
+                // The value is null when the list is rebuilt or the selection cleared.
                 InstallManager.SelectedWifiNetwork = value;
                 DetermineNextPage();
-                Logger.LogVerbose("Selected NW: " + m_selectedNetwork.AccessPointSSID, LogCat.All);
+                Logger.LogVerbose("Selected NW: " + (m_selectedNetwork == null ? "none" : m_selectedNetwork.AccessPointSSID), LogCat.All);
             }
         }
 
@@ -256,7 +255,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
 
         private bool DeviceAlreadyAssociated()
         {
-            if (m_currentWiFi != null)
+            if (m_currentWiFi != null && m_selectedNetwork != null)
             {
                 Logger.LogVerbose("Device's BSSID: " + m_currentWiFi.AccessPointBSSID, LogCat.All);
                 Logger.LogVerbose("Selected NW's BSSID: " + m_selectedNetwork.AccessPointBSSID, LogCat.All);
