@@ -41,6 +41,7 @@ namespace FrontEnd.Tests
                 Assert.Equal("k:hello", Encoding.ASCII.GetString(rest));
                 Assert.True(echo.Wait(5000));
                 Assert.Equal(0, stream.Read(new byte[4]));
+                Assert.Equal(-1, stream.Read());
             }
             listener.Stop();
         }
@@ -77,6 +78,7 @@ namespace FrontEnd.Tests
             Assert.Equal("name=a%20b%26c%3D%C3%A9&n=1", request.Body);
             Assert.Contains("\r\nCONTENT-LENGTH:" + request.Body.Length, text);
             Assert.EndsWith("\r\n\r\nname=a%20b%26c%3D%C3%A9&n=1\r\n", text);
+            Assert.Contains("\r\nCONTENT-LENGTH:7\r\n", new HttpRequest("/set", "name=é").Request);
         }
     }
 

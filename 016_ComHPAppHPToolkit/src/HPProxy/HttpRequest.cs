@@ -266,9 +266,8 @@ namespace Com.HP.App.HPToolkit.HPProxy
                 }
                 else
                 {
-                    // Length counts UTF-16 characters, not bytes; for a non-ASCII body sent as
-                    // UTF-8 the header is smaller than the byte count. For "a=1&b=2" it is 7.
-                    AddHeader("CONTENT-LENGTH", Body.Length.ToString());
+                    // The body's UTF-8 bytes, as the proxy sends it. For "a=1&b=2" it is 7.
+                    AddHeader("CONTENT-LENGTH", System.Text.Encoding.UTF8.GetByteCount(Body).ToString());
                 }
                 return;
             }

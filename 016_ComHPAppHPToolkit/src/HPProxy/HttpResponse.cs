@@ -58,13 +58,13 @@ namespace Com.HP.App.HPToolkit.HPProxy
         /// <summary>
         /// headers[0] must be the status line with at least two space-separated tokens, or indexing
         /// throws. "HTTP/1.1 401 Unauthorized" gives version "HTTP/1.1", code "401", message
-        /// "Unauthorized". Only the third token is kept, so "HTTP/1.1 404 Not Found" gives message
-        /// "Not".
+        /// "Unauthorized"; the message is the rest of the line, so "HTTP/1.1 404 Not Found" gives
+        /// "Not Found".
         /// </summary>
         private void AddHeaders(string[] headers)
         {
             string responseHeader = headers[0];
-            string[] respNums = responseHeader.Split(' ');
+            string[] respNums = responseHeader.Split(new[] { ' ' }, 3);
             ResponseVersion = respNums[0];
             ResponseCode = respNums[1];
             if (respNums.Length > 2)

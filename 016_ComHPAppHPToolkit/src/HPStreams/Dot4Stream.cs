@@ -112,10 +112,8 @@ namespace Com.HP.App.HPToolkit.HPStreams
 			{
 				byte[] tempArray = new byte[1];
 				result = Read(tempArray, 0, 1);
-				if (result != -1)
-				{ 
-					result = (int)tempArray[0];
-				}
+				// A read of no byte is the end of the data.
+				result = result == 1 ? (int)tempArray[0] : -1;
 			}
 			return result;
 

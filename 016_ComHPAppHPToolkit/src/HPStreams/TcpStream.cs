@@ -59,11 +59,11 @@ namespace Com.HP.App.HPToolkit.HPStreams
             {
                 if (addrFamily == AddressFamily.InterNetworkV6)
                 {
-                    //Retry the connection once more over IPv6.
+                    //Retry the connection once more over IPv6; a retry that connects keeps the connection.
                     try
                     {
                         Connect(address, timeOut, AddressFamily.InterNetworkV6);
-                        
+                        return;
                     }
                     catch (Exception ex2)
                     {
@@ -111,8 +111,8 @@ namespace Com.HP.App.HPToolkit.HPStreams
         }
 		
         /// <summary>
-        /// Builds a new client on every call, replacing any earlier one. The timeouts are applied
-        /// only after connecting, so the connect itself does not use timeOut.
+        /// Builds a new client on every call, closing and replacing any earlier one. The timeouts
+        /// are applied only after connecting, so the connect itself does not use timeOut.
         /// </summary>
         void Connect(string address, int timeOut, AddressFamily addrFamily)
         {
@@ -121,6 +121,10 @@ namespace Com.HP.App.HPToolkit.HPStreams
                     3,
                     address, timeOut
                 );
+            if (_clientSocket != null)
+            {
+                _clientSocket.Close();
+            }
             _clientSocket = new MyTcpClient(addrFamily);
             _clientSocket.Connect(address, _portNum);
             // Milliseconds, the same value for receive and send. A read that blocks longer than
@@ -143,9 +147,13 @@ namespace Com.HP.App.HPToolkit.HPStreams
             {
                 try
                 {
-                    if (_stream != null && _clientSocket != null)
+                    if (_clientSocket != null)
                     {
-                        _stream.Dispose();
+                        // The stream is null when the connect failed before it was obtained.
+                        if (_stream != null)
+                        {
+                            _stream.Dispose();
+                        }
                         _clientSocket.Close();
                         _clientSocket = null;
                     }
@@ -220,7 +228,7 @@ namespace Com.HP.App.HPToolkit.HPStreams
         #region implementation of member functions in abstract classses
 
         /// <summary>
-        /// Returns the byte as 0–255, or -1 when the client has already been closed.
+        /// Returns the byte as 0–255, or -1 at the end of the data or when the client has already been closed.
         /// </summary>
         public override int Read()
         {
@@ -229,10 +237,8 @@ namespace Com.HP.App.HPToolkit.HPStreams
             {
                 byte[] tempArray = new byte[1];
                 result = Read(tempArray, 0, 1);
-                if (result != -1)
-                {
-                    result = (int)tempArray[0];
-                }
+                // A read of no byte is the end of the data: the peer closed the connection.
+                result = result == 1 ? (int)tempArray[0] : -1;
             }
             return result;
 
