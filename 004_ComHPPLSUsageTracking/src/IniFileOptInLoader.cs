@@ -29,6 +29,12 @@ namespace Com.HP.PLS.UsageTracking
         {
             List<string> instanceIdsList = new List<string>();
 
+            // An ini file that cannot be read lists no instance, which LoadOptInInfo skips.
+            if (IniLines == null)
+            {
+                return null;
+            }
+
             foreach (string line in IniLines)
             {
                 if (line.StartsWith("[") && line.IndexOf("#") != -1)
