@@ -86,7 +86,7 @@ namespace Com.HP.EVRARIA.ToolboxProxyUI
     {
       get
       {
-        // After a form post, the page the post was sent from wins over the last clicked link.
+        // After a form post, the page the post was sent from wins until the next link is clicked.
         if (_savedLastFile != String.Empty)
         {
           return _savedLastFile;
@@ -123,6 +123,7 @@ namespace Com.HP.EVRARIA.ToolboxProxyUI
       {
         fileName = saveFileDialog.FileName;
       }
+      saveFileDialog.Dispose();
 
       return fileName;
     }
@@ -300,6 +301,7 @@ namespace Com.HP.EVRARIA.ToolboxProxyUI
               _presenter.SetUserData(authnString);
             }
           }
+          authentication.Dispose();
         }
         else//show error if the code is not connected or could not be response
         {
@@ -562,6 +564,8 @@ namespace Com.HP.EVRARIA.ToolboxProxyUI
       else if (saveClickedUrl)
       {
         _clickedUrl = currentClickedUrl;
+        // A link clicked after a post is the page again, not the file the post was sent from.
+        _savedLastFile = String.Empty;
       }
 
       if (null != _interface)
