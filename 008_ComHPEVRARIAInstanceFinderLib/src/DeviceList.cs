@@ -369,9 +369,8 @@ namespace Com.HP.EVRARIA.InstanceFinderLib
                 while (ie.MoveNext())
                 {
                     ClientDevice cd = (ClientDevice)ie.Value;
-                    // The model column shows the driver name from the first constructor. It is
-                    // null when the instance came from the friendly-name constructor.
-                    CListRow clist = new CListRow(cd.FriendlyName, _driverName, cd.IsNetworked);
+                    // The model column shows each device's own model name.
+                    CListRow clist = new CListRow(cd.FriendlyName, cd.ModelName, cd.IsNetworked);
                     DebugOutput.WriteLine("CreateDisplayList: Added item {0}", DebugOutput.TRACEMETHOD, clist.ToString());
                     _subsetSelectionList.Add(clist);
                 }
