@@ -150,6 +150,7 @@ namespace FrontEnd.Tests
             try
             {
                 Assert.Equal("UpdateComplete", Update(new byte[] { 1 }, updater).Last());
+                Assert.True(Task.Run(() => updater.Cancel()).Wait(5000));
                 List<string> outcome = new List<string>();
                 ManualResetEvent reconnecting = new ManualResetEvent(false);
                 updater.DeviceReconnectStart += (s, e) => reconnecting.Set();
