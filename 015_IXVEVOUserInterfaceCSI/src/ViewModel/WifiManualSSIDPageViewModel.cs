@@ -221,16 +221,8 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
                     else
                     {
                         m_textSSID = InstallManager.SelectedWifiNetwork.AccessPointSSID;
-                        if (m_wifiSecType != WiFiEncryptionType.UNKNOWN)
-                        {
-                            LockSSIDAndEncType = true;
-                            RaisePropertyChanged("LockSSIDAndEncType");
-                        }
-                        else
-                        {
-                            LockSSIDAndEncType = false;
-                            RaisePropertyChanged("LockSSIDAndEncType");
-                        }
+                        LockSSIDAndEncType = m_wifiSecType != WiFiEncryptionType.UNKNOWN;
+                        RaisePropertyChanged("LockSSIDAndEncType");
                     }
                     
                 }
