@@ -17,7 +17,7 @@ namespace Com.HP.PLS.UsageTracking
 		private TrackedItems m_trackedItems;
 
 		// Matching value
-		private const int MultiplerMatchValue = 3;
+		private const int MultiplierMatchValue = 3;
 
 		public DeviceTracker(IClientDeviceWrapper device)
 		{
@@ -141,7 +141,7 @@ namespace Com.HP.PLS.UsageTracking
 											char normChar = char.ToUpper(s);
 											// Letters map to 10 and up ('A' = 10); digits keep
 											// their value, e.g. "A1" = 10*40 + 1 = 401.
-											int decodedVal = charOffset + (normChar - (char)65);
+											int decodedVal = charOffset + (normChar - 'A');
 											double mathVal = Math.Pow(40, length);
 											double newVal = decodedVal * mathVal;
 											final += newVal;
@@ -225,7 +225,7 @@ namespace Com.HP.PLS.UsageTracking
 				int itemEid = int.Parse(item.eid);
 
 				// No eid means we don't store it in MARS (only in registry)
-				if (itemEid != -1 && itemEid == (int)eid)
+				if (itemEid != OrwellConstants.IGNORE_EID && itemEid == (int)eid)
 				{
 					// check if we need to compute a value
 					if (item.ItemEnum == ItemEnum.computation)
@@ -271,10 +271,8 @@ namespace Com.HP.PLS.UsageTracking
 		{
 			// Starts as null; any failure below returns null, which callers treat as nothing to
 			// store.
-			object val = new object();
+			object val = null;
 			int UNITS_CONVERSION = 100;
-
-			val = null;
 
 			if (item.Operation == null)
 			{
@@ -335,7 +333,7 @@ namespace Com.HP.PLS.UsageTracking
 						break;
 					case Operator.multiplierUnits:
 						val = a;
-						if (MultiplerMatchValue == b)
+						if (MultiplierMatchValue == b)
 						{
 							val = a * UNITS_CONVERSION;
 						}

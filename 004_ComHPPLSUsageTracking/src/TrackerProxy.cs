@@ -87,7 +87,7 @@ namespace Com.HP.PLS.UsageTracking
 				string divisionCode = (string)_clientDevice["usageTrackingDivisionCode"];
 				object marsCodeObj = _clientDevice["usageTrackingMarsVersion"];
 				// Default used when the device definition gives no version.
-				int marsCode = 520;
+				int marsCode = MarsConstants.DATA_DICTIONARY_VER_28;
 
 				if (divisionCode == null)
 				{
