@@ -1,9 +1,3 @@
-#region
-
-
-#endregion
-
-
 namespace Com.HP.EVRARIA.HPLJUTSCH
 {
     /// <summary>

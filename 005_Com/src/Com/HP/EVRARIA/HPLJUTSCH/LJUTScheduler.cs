@@ -95,19 +95,19 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
                 {
                     if ((iProd >= 0) && (iProd < arglen) && (iProd + 1 < arglen))
                     {
-                        productName = (string)args.GetValue(iProd + 1);
+                        productName = args[iProd + 1];
                         Trace.Write("LJUTScheduler: args prod = " + productName);
                     }
                     if ((iPort >= 0) && (iPort < arglen) && (iPort + 1 < arglen))
                     {
-                        portName = (string)args.GetValue(iPort + 1);
+                        portName = args[iPort + 1];
                         Trace.Write("LJUTScheduler: args port = " + portName);
                     }
 
                     if ((iOptIn >= 0) && (iOptIn < arglen) && (iOptIn + 1 < arglen))
                     {
                         procOptIntoSet = true;
-                        string optIn = (string)args.GetValue(iOptIn + 1);
+                        string optIn = args[iOptIn + 1];
                         Trace.Write("LJUTScheduler: args installoptin = " + optIn);
                         if (optIn == "yes")
                         {

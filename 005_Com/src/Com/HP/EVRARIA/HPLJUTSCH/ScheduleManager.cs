@@ -86,8 +86,7 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
 
             InitData.OptedIn = OptInFlag;
 
-            DateTime currentDate2 = currentDate;
-            InitData.OptInTransmissionDate = currentDate2.ToString();
+            InitData.OptInTransmissionDate = currentDate.ToString();
 
             InitData.SurveyScreenDisplayed = false;
             InitData.SurveyScreenDisplayDate = currentDate.ToString();
@@ -113,7 +112,7 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
             if (!System.IO.Directory.Exists(dataPath))
             {
                 System.IO.Directory.CreateDirectory(dataPath);
-                OSUtils.AddDirectorySecurity(dataPath.ToString(), System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
+                OSUtils.AddDirectorySecurity(dataPath, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow);
             }
 
             string ScheduleKeeperFile = this.GetScheduleKeeperFile(dataPath, portName, isNetworked);
@@ -231,9 +230,7 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
         /// <returns>string containing the file-qualified file name</returns>
         private string GetScheduleKeeperFile(string prodPath, string portName, bool isNetworked)
         {
-            string fileName = string.Empty;
-
-            fileName = portName + ".xml";
+            string fileName = portName + ".xml";
 
             string dataPath = Path.Combine(prodPath, fileName);
 
@@ -282,7 +279,6 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
                 }
             }
 
-            Process me = Process.GetCurrentProcess();
             string path0 = Assembly.GetExecutingAssembly().Location;
             string path1 = Path.GetDirectoryName(path0);
             string exec = System.IO.Path.Combine(path1, "RALNELIA.exe");
@@ -320,7 +316,6 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
 
             param = "/preoptinsurvey /prod " + doubleQuote + EscapeArgument(driverName) + doubleQuote + " /prodfile " + doubleQuote + EscapeArgument(prodFile) + doubleQuote + " /port " + doubleQuote + EscapeArgument(portName) + doubleQuote;
 
-            Process me = Process.GetCurrentProcess();
             string path0 = Assembly.GetExecutingAssembly().Location;
             string path1 = Path.GetDirectoryName(path0);
             string exec = System.IO.Path.Combine(path1, "RALNELIA.exe");
@@ -373,8 +368,7 @@ namespace Com.HP.EVRARIA.HPLJUTSCH
 
             if (File.Exists(fileName))
             {
-                Com.HP.EVRARIA.HPLJUTBES.SchedulerData schedulerData = new Com.HP.EVRARIA.HPLJUTBES.SchedulerData();
-                schedulerData = LoadSchedulerData(fileName);
+                Com.HP.EVRARIA.HPLJUTBES.SchedulerData schedulerData = LoadSchedulerData(fileName);
 
                 Trace.WriteLine("RunScheduler: ProdFile loaded");
 

@@ -1,3 +1,0 @@
-namespace Com.HP.EVRARIA.HPLJUTSCH
-{    
-}
