@@ -19,7 +19,7 @@ namespace FrontEnd.Tests
                 {
                     using (PrintModesControl page = new PrintModesControl())
                     {
-                        Button apply = (Button)page.Controls.Find("button1", true).Single();
+                        Button apply = (Button)page.Controls.Find("buttonApply", true).Single();
                         Assert.False(apply.Enabled);
                         Assert.Empty(Changed(page));
 

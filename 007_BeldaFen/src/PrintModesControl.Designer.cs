@@ -30,7 +30,7 @@ namespace BeldaFen
         private void InitializeComponent()
         {
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonApply = new System.Windows.Forms.Button();
             this.comboBox_Fusing_HPMatte200 = NewComboBox("comboBox_Fusing_HPMatte200");
             this.comboBox_Transfer_HPMatte200 = NewComboBox("comboBox_Transfer_HPMatte200");
             this.comboBox_DuplexTransfer_HPMatte200 = NewComboBox("comboBox_DuplexTransfer_HPMatte200");
@@ -80,15 +80,15 @@ namespace BeldaFen
             this.tableLayoutPanel1.Controls.Add(this.comboBox_Toner_HPGlossy220, 3, 4);
             this.tableLayoutPanel1.Controls.Add(this.comboBox_Discharge_HPGlossy220, 3, 5);
             // 
-            // button1: Apply, enabled once a setting changed
+            // buttonApply: Apply, enabled once a setting changed
             // 
-            this.button1.Enabled = false;
-            this.button1.Location = new System.Drawing.Point(8, 200);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "Apply";
-            this.button1.UseVisualStyleBackColor = true;
+            this.buttonApply.Enabled = false;
+            this.buttonApply.Location = new System.Drawing.Point(8, 200);
+            this.buttonApply.Name = "buttonApply";
+            this.buttonApply.Size = new System.Drawing.Size(75, 23);
+            this.buttonApply.TabIndex = 1;
+            this.buttonApply.Text = "Apply";
+            this.buttonApply.UseVisualStyleBackColor = true;
             // 
             // the handlers, wired after the combo boxes show their first value
             // 
@@ -113,7 +113,7 @@ namespace BeldaFen
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.tableLayoutPanel1);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.buttonApply);
             this.Name = "PrintModesControl";
             this.Size = new System.Drawing.Size(560, 240);
             this.tableLayoutPanel1.ResumeLayout(false);
@@ -147,7 +147,7 @@ namespace BeldaFen
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonApply;
         private System.Windows.Forms.ComboBox comboBox_Fusing_HPMatte200;
         private System.Windows.Forms.ComboBox comboBox_Transfer_HPMatte200;
         private System.Windows.Forms.ComboBox comboBox_DuplexTransfer_HPMatte200;

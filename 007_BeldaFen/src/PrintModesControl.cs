@@ -11,19 +11,19 @@ namespace BeldaFen
 
         /// <summary>
         /// Each handler here follows one pattern. It sets the dirty flag of the paper type that
-        /// owns the combo box, then enables button1. The flags are never cleared in this file, so
+        /// owns the combo box, then enables buttonApply. The flags are never cleared in this file, so
         /// only code outside these handlers can reset them.
         /// </summary>
         private void comboBox_Fusing_HPMatte200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPMatte200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Transfer_HPMatte200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPMatte200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_DuplexTransfer_HPMatte200_SelectedIndexChanged(object sender, EventArgs e)
@@ -34,19 +34,19 @@ namespace BeldaFen
             _HPMatte200Changed = true;
             // Enabling is one-way here. Re-selecting the original value leaves both the flag and
             // the button set, because the handler never compares against the loaded value.
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Toner_HPMatte200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPMatte200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Discharge_HPMatte200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPMatte200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         /// <summary>
@@ -56,31 +56,31 @@ namespace BeldaFen
         private void comboBox_Fusing_HPCover200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPCover200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Transfer_HPCover200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPCover200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_DuplexTransfer_HPCover200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPCover200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Toner_HPCover200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPCover200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Discharge_HPCover200_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPCover200Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         /// <summary>
@@ -90,31 +90,31 @@ namespace BeldaFen
         private void comboBox_Fusing_HPGlossy220_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPGlossy220Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Transfer_HPGlossy220_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPGlossy220Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_DuplexTransfer_HPGlossy220_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPGlossy220Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Toner_HPGlossy220_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPGlossy220Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
 
         private void comboBox_Discharge_HPGlossy220_SelectedIndexChanged(object sender, EventArgs e)
         {
             _HPGlossy220Changed = true;
-            this.button1.Enabled = true;
+            this.buttonApply.Enabled = true;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace PrintModes
             PrintModesControl page = new PrintModesControl { Dock = DockStyle.Fill };
             Form form = new Form { Text = "Print Modes", ClientSize = page.Size };
             form.Controls.Add(page);
-            Button apply = (Button)page.Controls.Find("button1", true)[0];
+            Button apply = (Button)page.Controls.Find("buttonApply", true)[0];
             foreach (string paper in PaperTypes)
             {
                 foreach (string option in new[] { "Fusing", "Transfer", "DuplexTransfer", "Toner", "Discharge" })
