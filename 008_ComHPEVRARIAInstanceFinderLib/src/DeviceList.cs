@@ -166,11 +166,11 @@ namespace Com.HP.EVRARIA.InstanceFinderLib
                             {
                                 _fullDevList = new Hashtable();
                                 bFullListEnumerated = true;
-                                IDictionaryEnumerator impe = ecd.DeviceList.GetEnumerator();
-                                while (impe.MoveNext())
+                                IDictionaryEnumerator fullEnumerator = ecd.DeviceList.GetEnumerator();
+                                while (fullEnumerator.MoveNext())
                                 {
-                                    ClientDevice client = (ClientDevice)impe.Value;
-                                    _fullDevList.Add(impe.Key, client);
+                                    ClientDevice client = (ClientDevice)fullEnumerator.Value;
+                                    _fullDevList.Add(fullEnumerator.Key, client);
                                 }
                             }
                         }
@@ -184,15 +184,15 @@ namespace Com.HP.EVRARIA.InstanceFinderLib
                     // The second pass ignores case; the Contains check skips keys the exact-case
                     // mock pass already added, which would otherwise make Add throw.
                     String sfriendlyname = friendlyName.ToLower();
-                    IDictionaryEnumerator bme = DeviceList.GetEnumerator();
-                    while (bme.MoveNext())
+                    IDictionaryEnumerator deviceEnumerator = DeviceList.GetEnumerator();
+                    while (deviceEnumerator.MoveNext())
                     {
-                        ClientDevice client = (ClientDevice)bme.Value;
+                        ClientDevice client = (ClientDevice)deviceEnumerator.Value;
                         string sname = client.FriendlyName;
                         sname = sname.ToLower();
-                        if ((sname == sfriendlyname) && (!_subsetDevList.Contains(bme.Key)))
+                        if ((sname == sfriendlyname) && (!_subsetDevList.Contains(deviceEnumerator.Key)))
                         {
-                            _subsetDevList.Add(bme.Key, client);
+                            _subsetDevList.Add(deviceEnumerator.Key, client);
                         }
                     }
 
@@ -203,9 +203,9 @@ namespace Com.HP.EVRARIA.InstanceFinderLib
                         if (_subsetDevList.Count == 1)
                         {
                             DebugOutput.WriteLine("device with friendlyName found", DebugOutput.TRACEMETHOD);
-                            IDictionaryEnumerator bmee = _subsetDevList.GetEnumerator();
-                            bmee.MoveNext();
-                            _selectedDevice = (ClientDevice)bmee.Value;
+                            IDictionaryEnumerator nameMatch = _subsetDevList.GetEnumerator();
+                            nameMatch.MoveNext();
+                            _selectedDevice = (ClientDevice)nameMatch.Value;
                         }
                         if (_subsetDevList.Count <= 0)
                         {
@@ -215,31 +215,31 @@ namespace Com.HP.EVRARIA.InstanceFinderLib
                                 DebugOutput.WriteLine("try fallback case driver <{0}>", DebugOutput.TRACEMETHOD, drivername);
                                 //enumerate devices in list until only one with requested driver is found...
                                 Hashtable tempDevList = new Hashtable();
-                                IDictionaryEnumerator innerImpe = DeviceList.GetEnumerator();
+                                IDictionaryEnumerator fallbackEnumerator = DeviceList.GetEnumerator();
                                 // For a mock, DeviceList is the subset, which is empty here, so
                                 // the fallback must scan the saved full list instead.
                                 if (_usingMock)
                                 {
                                     if (bFullListEnumerated == true)
                                     {
-                                        innerImpe = _fullDevList.GetEnumerator();
+                                        fallbackEnumerator = _fullDevList.GetEnumerator();
                                     }
                                 }
-                                while (innerImpe.MoveNext())
+                                while (fallbackEnumerator.MoveNext())
                                 {
-                                    ClientDevice client = (ClientDevice)innerImpe.Value;
+                                    ClientDevice client = (ClientDevice)fallbackEnumerator.Value;
                                     if (client.DriverName == drivername)
                                     {
-                                        tempDevList.Add(innerImpe.Key, client);
+                                        tempDevList.Add(fallbackEnumerator.Key, client);
                                     }
                                 }
                                 // Only a unique driver match is selected; zero or several leave
                                 // SelectedDevice null.
                                 if (tempDevList.Count == 1)
                                 {
-                                    IDictionaryEnumerator bmeee = tempDevList.GetEnumerator();
-                                    bmeee.MoveNext();
-                                    _selectedDevice = (ClientDevice)bmeee.Value;
+                                    IDictionaryEnumerator driverMatch = tempDevList.GetEnumerator();
+                                    driverMatch.MoveNext();
+                                    _selectedDevice = (ClientDevice)driverMatch.Value;
                                     DebugOutput.WriteLine("fallback case found exactly 1 device installed though current fn is <{0}>", DebugOutput.TRACEMETHOD, _selectedDevice.FriendlyName);
                                 }
                                 else
