@@ -1,10 +1,5 @@
 namespace UserInterface_Test_WPF
 {
-    #region Using directives
-
-
-    #endregion Using directives
-
     public class DeviceData
     {
         #region Constructors
