@@ -47,8 +47,8 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareDownload
         {
             try
             {
-                Double bytesReceived = Double.Parse(e.BytesReceived.ToString());
-                int bytesToReceive = (int)Double.Parse(e.TotalBytesToReceive.ToString());
+                Double bytesReceived = e.BytesReceived;
+                int bytesToReceive = (int)e.TotalBytesToReceive;
                 int percentage = (int)((bytesReceived / bytesToReceive) * 100);
 
                 if(percentage != m_lastPercentageComplete)

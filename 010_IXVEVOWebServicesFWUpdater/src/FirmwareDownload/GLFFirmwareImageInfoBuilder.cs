@@ -147,8 +147,8 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareDownload
             if (kvp.Length == 2)
             {
                 result = true;
-                attr = kvp[0].ToString().Trim();
-                value = kvp[1].ToString().Trim();
+                attr = kvp[0].Trim();
+                value = kvp[1].Trim();
             }
 
             return result;

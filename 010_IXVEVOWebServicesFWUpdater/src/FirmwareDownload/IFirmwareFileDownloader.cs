@@ -22,7 +22,7 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareDownload
 
         /// <summary>Starts downloading a firmware file from an Uri passed in. 
         /// Firmware file should be in either UTF-8 or UTF-16</summary>
-        /// <param name="uri">The Uri of the file to download (like HきｔTﾟPｼ).</param>
+        /// <param name="uri">The Uri of the file to download (like HTTP).</param>
         void StartFileDownloadAsych(Uri uri);
 
         /// <summary>Cancels a download (roughly as in as soon as possible).</summary>

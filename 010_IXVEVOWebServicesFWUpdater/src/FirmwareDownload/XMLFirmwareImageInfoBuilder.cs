@@ -39,10 +39,10 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareDownload
                         Path = ReadElement(img, "Path") ?? string.Empty,
                         Name = ReadElement(img, "Name") ?? string.Empty,
                         Version = ReadElement(img, "Version") ?? string.Empty,
-                        Size = int.TryParse(ReadElement(img, "Size"), out var size) ? int.Parse(ReadElement(img, "Size")) : 0,
+                        Size = int.TryParse(ReadElement(img, "Size"), out var size) ? size : 0,
                         Date = GetDateTime(ReadElement(img, "Date") ?? string.Empty),
                         MD5Hash = ReadElement(img, "MD5Hash") ?? string.Empty,
-                        ProgrammingTime = int.TryParse(ReadElement(img, "ProgrammingTime"), out var programmingTime) ? int.Parse(ReadElement(img, "ProgrammingTime")) : 0
+                        ProgrammingTime = int.TryParse(ReadElement(img, "ProgrammingTime"), out var programmingTime) ? programmingTime : 0
                     }).ToArray();
 
                 return images.ToList();

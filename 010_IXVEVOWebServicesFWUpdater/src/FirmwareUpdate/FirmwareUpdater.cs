@@ -70,12 +70,12 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareUpdate
 
         #region And some calculated
 
-        private int? m_upateTimeSec;
+        private int? m_updateTimeSec;
 
         /// <summary>CALCULATED: Expected time from the time the firmware starts to be sent to the device until the device is ready to connect.</summary>
         public int TimeToRebootAfterFwUpdate           
         { 
-            get { return (m_upateTimeSec ?? 0); }
+            get { return (m_updateTimeSec ?? 0); }
         }
 
         /// <summary>CALCULATED: Expected total time from start of upload to end of device state.</summary>
@@ -161,7 +161,7 @@ namespace IXVEVO.WebServices.FWUpdater.FirmwareUpdate
             m_logger.Log(string.Format("StartUpdate started. Time expected: [{0}] seconds.", updateTimeSec));
             // The expected time is stored so that TimeToRebootAfterFwUpdate and TotalUpdateTime
             // reflect it once the worker thread starts.
-            m_upateTimeSec = updateTimeSec;
+            m_updateTimeSec = updateTimeSec;
             // A Cancel made while no update ran does not cancel this one, and Cancel now waits for it.
             m_cancelEvent.Reset();
             m_evtUpdateThreadDone.Reset();
