@@ -59,8 +59,8 @@ namespace RALNELIA
             /* We initialize the UI to the OS locale culture, but we expect a /culturetest argument from the LJUTScheduler.*/
 
             // Set culture to the user's default locale
-            LanguageMap getLangID = new LanguageMap();
-            int mappedLangID = getLangID.MapLanguageID(Thread.CurrentThread.CurrentUICulture.LCID);
+            LanguageMap languageMap = new LanguageMap();
+            int mappedLangID = languageMap.MapLanguageID(Thread.CurrentThread.CurrentUICulture.LCID);
             Trace.WriteLine(@"UI Main: UI languageID: " + mappedLangID);
             // to convert mappedLangID integer into CultureInfo type
             CultureInfo cultureInfo = new CultureInfo(mappedLangID);
@@ -71,7 +71,7 @@ namespace RALNELIA
 
             // only allow one instance of RALNELIA to run at any given time
             Boolean runFlag;
-            System.Threading.Mutex m_ProgramMutex = new System.Threading.Mutex(true, "RALNELIA.EXE", out runFlag);
+            System.Threading.Mutex programMutex = new System.Threading.Mutex(true, "RALNELIA.EXE", out runFlag);
             
             // if this is the only instance of RALNELIA.exe, then execute the code below
             if(runFlag == false)
@@ -111,7 +111,7 @@ namespace RALNELIA
                {
                   if(prodIx >= 0 && prodIx < numArgs && prodIx + 1 < numArgs)
                   {
-                     product = (String)arguments.GetValue(prodIx + 1);
+                     product = arguments[prodIx + 1];
                      Trace.WriteLine("UI Main: /prod passed in " + product);
                      App.product = product;
                   }
@@ -119,7 +119,7 @@ namespace RALNELIA
                   if (cultureTestIx >= 0 && cultureTestIx < numArgs && cultureTestIx + 1 < numArgs)
                   {
                       //sets the culture based on the culture arg passed by the scheduler
-                      cultureChoice = (String)arguments.GetValue(cultureTestIx + 1);
+                      cultureChoice = arguments[cultureTestIx + 1];
                       Trace.Write("LJUTScheduler: args culture = " + cultureChoice);
                       Thread.CurrentThread.CurrentUICulture = new CultureInfo(cultureChoice);
                       Resource.Culture = Thread.CurrentThread.CurrentUICulture;
@@ -129,7 +129,7 @@ namespace RALNELIA
                int portIx = Array.IndexOf(arguments, "/port");
                if (numArgs > 0 && portIx >= 0 && portIx < numArgs && portIx + 1 < numArgs)
                {
-                  port = (String)arguments.GetValue(portIx + 1);
+                  port = arguments[portIx + 1];
                   Trace.WriteLine("UI Main: /port passed in " + port);
                }
 
@@ -137,7 +137,7 @@ namespace RALNELIA
                int prodfileIx = Array.IndexOf(arguments, "/prodfile");
                if (numArgs > 0 && prodfileIx >= 0 && prodfileIx < numArgs && prodfileIx + 1 < numArgs)
                {
-                   prodFile = (String)arguments.GetValue(prodfileIx + 1);
+                   prodFile = arguments[prodfileIx + 1];
                    App.prodFile = prodFile;
                    Trace.WriteLine("UI Main: /prodfile passed in " + prodFile);
                }
@@ -190,7 +190,7 @@ namespace RALNELIA
                       if (!Directory.Exists(ljutProductID))
                       {
                           Directory.CreateDirectory(ljutProductID);
-                          OSUtils.AddDirectorySecurity(ljutProductID.ToString(), FileSystemRights.FullControl, AccessControlType.Allow);
+                          OSUtils.AddDirectorySecurity(ljutProductID, FileSystemRights.FullControl, AccessControlType.Allow);
                       }
                       ljutCommonAppDir = ljutProductID + Path.DirectorySeparatorChar + port + "SD.xml";
 
@@ -240,7 +240,7 @@ namespace RALNELIA
                   if (!Directory.Exists(ljutProductID))
                   {
                       Directory.CreateDirectory(ljutProductID);
-                      OSUtils.AddDirectorySecurity(ljutProductID.ToString(), FileSystemRights.FullControl, AccessControlType.Allow);
+                      OSUtils.AddDirectorySecurity(ljutProductID, FileSystemRights.FullControl, AccessControlType.Allow);
                   }
 
                   ljutCommonAppDir =  ljutProductID + Path.DirectorySeparatorChar + port + "SD.xml";
@@ -261,7 +261,7 @@ namespace RALNELIA
             if(runFlag)
             {
                Trace.WriteLine(@"UI Main: release the mutex of RALNELIA.exe");
-               m_ProgramMutex.ReleaseMutex();
+               programMutex.ReleaseMutex();
             }
 
             Application.Current.Shutdown();
@@ -296,7 +296,7 @@ namespace RALNELIA
                 TextWriter WriteFileStream = new StreamWriter(segFilename);
 
                 // Serializes the segment object data by writing it to an XML file
-                SerializeObj.Serialize(WriteFileStream, (object)data);
+                SerializeObj.Serialize(WriteFileStream, data);
                 WriteFileStream.Close();
 
                 AddEveryoneAccess(segFilename);
@@ -351,10 +351,10 @@ namespace RALNELIA
             {
                 try
                 {
-                    XmlSerializer fromJson = new XmlSerializer(typeof(SchedulerData));
+                    XmlSerializer deserializer = new XmlSerializer(typeof(SchedulerData));
                     using (TextReader readFileStream = new StreamReader(dataPath))
                     {
-                        returnData = (SchedulerData)fromJson.Deserialize(readFileStream);
+                        returnData = (SchedulerData)deserializer.Deserialize(readFileStream);
                     }
 
                     Trace.WriteLine("UI LoadSchedulerData: finished loading file into schedulerData");
@@ -378,7 +378,7 @@ namespace RALNELIA
                 TextWriter writeFileStream = new StreamWriter(updateFile);
 
                 // Serializes our schedulerData to the schedule keeper file
-                serializeObj.Serialize(writeFileStream, (object)updateData);
+                serializeObj.Serialize(writeFileStream, updateData);
                 writeFileStream.Close();
             }
             catch (Exception ex)

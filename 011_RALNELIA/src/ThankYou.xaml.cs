@@ -22,8 +22,8 @@ namespace RALNELIA
         /// </summary>
         private void ReadMoreInfo(object sender, RoutedEventArgs e)
         {
-            RALNELIA.ReadMoreProdStudyInfo win3 = new RALNELIA.ReadMoreProdStudyInfo();
-            win3.ShowDialog();
+            RALNELIA.ReadMoreProdStudyInfo readmore = new RALNELIA.ReadMoreProdStudyInfo();
+            readmore.ShowDialog();
         }
 
         private void hyperlink_RequestNavigate(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)

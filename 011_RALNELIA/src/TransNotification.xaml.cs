@@ -36,8 +36,8 @@ namespace RALNELIA
 
         private void ReadMoreInfo(object sender, RoutedEventArgs e)
         {
-            RALNELIA.ReadMoreProdStudyInfo win3 = new RALNELIA.ReadMoreProdStudyInfo();
-            win3.ShowDialog();
+            RALNELIA.ReadMoreProdStudyInfo readmore = new RALNELIA.ReadMoreProdStudyInfo();
+            readmore.ShowDialog();
         }
 
         private void TransContinue_Click(object sender, RoutedEventArgs e)

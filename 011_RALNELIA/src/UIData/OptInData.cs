@@ -5,14 +5,14 @@ namespace RALNELIA.UIData
 {
     public abstract class OptInData
     {
-        private bool _Particpate;
+        private bool _Participate;
         private string _TwoWeekReminder;
         private bool _Decline;
 
         public bool Participate
         {
-            get { return _Particpate; }
-            set { _Particpate = value; }    
+            get { return _Participate; }
+            set { _Participate = value; }    
         }
         public string TwoWeekReminder
         {
