@@ -121,7 +121,7 @@ namespace IXVEVO.InstallManager.CSI
         /// Runs the tool with the given command for one IPv4 address. portName is assigned only on
         /// success and keeps its incoming value otherwise.
         /// </summary>
-        public bool StartProcess(string ipv4Address, string ipv6Address, string guid, string commnad, ref string portName)
+        public bool StartProcess(string ipv4Address, string ipv6Address, string guid, string command, ref string portName)
         {
 
             bool isSuccess = false;
@@ -134,7 +134,7 @@ namespace IXVEVO.InstallManager.CSI
             // address and guid are only logged, never passed to the tool.
             if (!string.IsNullOrEmpty(ipv4Address))
             {
-                parameter = "--COMMAND " + commnad + " --IPV4ADDRESS " + QuoteArgument(ipv4Address);
+                parameter = "--COMMAND " + command + " --IPV4ADDRESS " + QuoteArgument(ipv4Address);
 
                 m_logger.LogInfo("InstalWSD:StartProcess Parameter: " + parameter, LogCat.DEVELOPER);
                 
@@ -159,7 +159,6 @@ namespace IXVEVO.InstallManager.CSI
                     // Standard error is redirected and read in the background, where it is
                     // dropped, so a tool that writes a lot to it cannot fill that pipe and stall.
                     hpWSDInstall.RedirectStandardError = true;
-                    hpWSDInstall.RedirectStandardOutput = true;
                     proc.StartInfo = hpWSDInstall;
                     proc.Start();
                     proc.BeginErrorReadLine();
