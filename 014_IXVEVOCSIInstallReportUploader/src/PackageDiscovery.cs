@@ -179,8 +179,7 @@ namespace IXVEVO.CSI.InstallReportUploader
             try
             {
                 var mem = new MemoryStream(Encoding.UTF8.GetBytes(ruleScript));
-                var tmpType = typeof(WebInstallUpdate);
-                var xmlSerializer = new XmlSerializer(tmpType);
+                var xmlSerializer = new XmlSerializer(typeof(WebInstallUpdate));
                 var xmlReader = XmlReader.Create(mem, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null });
                 webInstallUpdate = (WebInstallUpdate)xmlSerializer.Deserialize(xmlReader);
 

@@ -22,8 +22,8 @@ namespace IXVEVO.CSI.InstallReportUploader
         private static HPUFileTransferServiceAdapter m_fileTransferServiceAdapter = new HPUFileTransferServiceAdapter();
         private static HPUCCatalogServiceAdapter m_catalogServiceAdapter = new HPUCCatalogServiceAdapter();
 
-        private static string m_logFile1 = "hpbcsiInstallReport.log";
-        private static string m_logFile2 = "hpbcsiInstallTime.csv";
+        private static string m_installReportLog = "hpbcsiInstallReport.log";
+        private static string m_installTimeLog = "hpbcsiInstallTime.csv";
 
         private static FileUpload m_fileUpload = new FileUpload();
 
@@ -62,20 +62,20 @@ namespace IXVEVO.CSI.InstallReportUploader
                             // and Main returns 0.
                             int foundFile = 0;
 
-                            // Add install log 1
-                            if (File.Exists(Path.GetTempPath() + m_logFile1))
+                            // Add install report log
+                            if (File.Exists(Path.GetTempPath() + m_installReportLog))
                             {
-                                m_logger.Info("Found file {0}, adding to zip", m_logFile1);
+                                m_logger.Info("Found file {0}, adding to zip", m_installReportLog);
                                 // An empty directory path puts the file at the root of the zip.
-                                zip.AddFile(Path.GetTempPath() + m_logFile1, "");
+                                zip.AddFile(Path.GetTempPath() + m_installReportLog, "");
                                 ++foundFile;
                             }
 
-                            // Add install log 2
-                            if (File.Exists(Path.GetTempPath() + m_logFile2))
+                            // Add install time log
+                            if (File.Exists(Path.GetTempPath() + m_installTimeLog))
                             {
-                                m_logger.Info("Found file {0}, adding to zip", m_logFile2);
-                                zip.AddFile(Path.GetTempPath() + m_logFile2, "");
+                                m_logger.Info("Found file {0}, adding to zip", m_installTimeLog);
+                                zip.AddFile(Path.GetTempPath() + m_installTimeLog, "");
                                 ++foundFile;
                             }
 
