@@ -29,12 +29,12 @@ namespace IXVEVO.UserInterface.CSI.View
             timer.Elapsed += OnTimerElapsed;
             timer.Start();
         }
-        delegate void VoidDelegete();
+        delegate void VoidDelegate();
         void OnTimerElapsed(object sender, ElapsedEventArgs e)
         {
             // System.Timers raises Elapsed on a pool thread, so the angle change is marshalled
             // onto the UI thread.
-            rotationCanvas.Dispatcher.Invoke(new VoidDelegete(() =>
+            rotationCanvas.Dispatcher.Invoke(new VoidDelegate(() =>
             {
                 this.SpinnerRotate.Angle += 30.0;
                 // The angle wraps from 360 back to 0, so it stays within 0 to 330.

@@ -306,7 +306,7 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
         private List<WiFiNetworkArchitecture> ScanWiFiNetwork()
         {
             List<WiFiNetworkArchitecture> discoveredNetworks = new List<WiFiNetworkArchitecture>();
-            int num = 0; // Number of retries at getting Networks - cap at 4.
+            int retries = 0; // Number of retries at getting Networks - cap at 4.
 
             // Need to call GetDiscoveredNetworks which does WiFiNetworkScan and check for results
             //  if it returns empty with out exception, try again if less than max discovery retries
@@ -315,9 +315,9 @@ namespace IXVEVO.UserInterface.CSI.ViewModel
             {
                 discoveredNetworks = InstallManager.GetDiscoveredWifiNetworks();
                 IncrementCurrentPercentage(1);
-                num++;
+                retries++;
             }
-            while (num <= MaxDiscoveryRetries && discoveredNetworks.Count == 0);
+            while (retries <= MaxDiscoveryRetries && discoveredNetworks.Count == 0);
             return discoveredNetworks;
         }
 
