@@ -197,7 +197,7 @@ namespace Com.HP.App.HPToolkit.HPProxy
                 _username = value;
                 // The flag is true when the value is null and false otherwise, the reverse of what
                 // the name suggests; callers reading it must allow for that.
-                UsernameSet = _username == null ? true : false;
+                UsernameSet = _username == null;
             }
         }
 
@@ -210,7 +210,7 @@ namespace Com.HP.App.HPToolkit.HPProxy
             {
                 _password = value;
                 // Same inverted rule as UsernameSet: true only after null is assigned.
-                PasswordSet = _password == null ? true : false;
+                PasswordSet = _password == null;
             }
         }
 

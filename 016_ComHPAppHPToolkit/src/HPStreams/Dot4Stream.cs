@@ -113,7 +113,7 @@ namespace Com.HP.App.HPToolkit.HPStreams
 				byte[] tempArray = new byte[1];
 				result = Read(tempArray, 0, 1);
 				// A read of no byte is the end of the data.
-				result = result == 1 ? (int)tempArray[0] : -1;
+				result = result == 1 ? tempArray[0] : -1;
 			}
 			return result;
 
@@ -149,7 +149,6 @@ namespace Com.HP.App.HPToolkit.HPStreams
         /// <returns>[int]number of bytes read</returns>
 		public override int Read(byte[] buffer, int offset, int count)
 		{
-		    byte[] arr = buffer;
 		    ulong numBytesToRead = (ulong)count;
             
             // Staged through a temporary array because the native call fills from index 0 and
@@ -167,7 +166,7 @@ namespace Com.HP.App.HPToolkit.HPStreams
                 
                 for (int i = 0; i < tempArray.Length; i++)
                 {
-                    arr[i + offset] = tempArray[i];
+                    buffer[i + offset] = tempArray[i];
                 }
                 return (int)numBytesToRead;
 			}
@@ -182,20 +181,17 @@ namespace Com.HP.App.HPToolkit.HPStreams
         /// <param name="count">[int] number of bytes to write</param>
 		public override void Write(byte[] buffer, int offset, int count)
 		{
-		    int numBytesToWrite = count;
-            byte[] arr = buffer;
-            
             // Copies count bytes starting at offset into a fresh array for the same reason. If
             // offset + count runs past buffer, this throws before anything is sent.
-            byte[] tempArray = new byte[numBytesToWrite];
+            byte[] tempArray = new byte[count];
             
             for (int i = 0; i < tempArray.Length; i++)
             {
-                tempArray[i] = arr[i + offset];
+                tempArray[i] = buffer[i + offset];
             }
 			if (_didChannelOpen)
 			{
-				ulong numBytes = (ulong)numBytesToWrite;
+				ulong numBytes = (ulong)count;
 				// A native failure throws here, whereas Read reports failure as -1.
 				bool result = Dot4StreamsInterface.Write(tempArray, ref numBytes);
 				if (!result)

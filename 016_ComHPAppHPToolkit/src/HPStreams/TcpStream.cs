@@ -238,7 +238,7 @@ namespace Com.HP.App.HPToolkit.HPStreams
                 byte[] tempArray = new byte[1];
                 result = Read(tempArray, 0, 1);
                 // A read of no byte is the end of the data: the peer closed the connection.
-                result = result == 1 ? (int)tempArray[0] : -1;
+                result = result == 1 ? tempArray[0] : -1;
             }
             return result;
 
