@@ -375,10 +375,9 @@ namespace LogAnalyzer
             m_loglines = new List<string>();
             try
             {
-                // The cast requires GetStream to return a FileStream, or it throws
-                // InvalidCastException. The reader disposes the stream when it finishes. A log
-                // that cannot be opened is reported below like one that cannot be read.
-                FileStream fs = (FileStream)m_logFileStream.GetStream();
+                // The reader disposes the stream when it finishes. A log that cannot be opened is
+                // reported below like one that cannot be read.
+                Stream fs = m_logFileStream.GetStream();
                 // Open the file and read it back.    
                 using (StreamReader sReader = new StreamReader(fs))
                 {
@@ -915,11 +914,11 @@ namespace LogAnalyzer
                     int hrs=int.Parse(timeValues[0]);
                     int mins = int.Parse(timeValues[1]);
                     int secs = int.Parse(timeValues[2]);
-                    int siPrecisionSecs = int.Parse(timeValues[3]);
+                    int millisecs = int.Parse(timeValues[3]);
                     // The fourth field is added as raw milliseconds, so the fraction is assumed to
                     // be three digits. A time past midnight is smaller than the run start, so its
                     // relative time comes out negative.
-                    relativeTimeMs = (hrs * 60 * 60 * 1000) + (mins * 60 * 1000) + (secs * 1000) + siPrecisionSecs;
+                    relativeTimeMs = (hrs * 60 * 60 * 1000) + (mins * 60 * 1000) + (secs * 1000) + millisecs;
                 }
             }
             return relativeTimeMs;
@@ -948,8 +947,8 @@ namespace LogAnalyzer
             int mins = inputMS / (1000 * 60);
             int secs = inputMS - (mins * 60 * 1000);
             int ss = secs / 1000;
-            // all is the leftover hundredths of a second. For example, 83456 ms gives "01:23.45".
-            int all = (inputMS - (mins * 60 * 1000) - (ss * 1000)) / 10;
+            // The leftover hundredths of a second. For example, 83456 ms gives "01:23.45".
+            int hundredths = (inputMS - (mins * 60 * 1000) - (ss * 1000)) / 10;
 
             StringBuilder sb = new StringBuilder("");
             if (mins < 10)
@@ -964,17 +963,17 @@ namespace LogAnalyzer
             }
             sb.Append(ss).Append(".");
 
-            if (all.ToString().Length.Equals(0))
+            if (hundredths.ToString().Length.Equals(0))
             {
                 sb.Append("00");
             }
-            else if (all.ToString().Length.Equals(1))
+            else if (hundredths.ToString().Length.Equals(1))
             {
-                sb.Append("0").Append(all);
+                sb.Append("0").Append(hundredths);
             }
             else
             {
-                sb.Append(all.ToString().Substring(0, 2));
+                sb.Append(hundredths.ToString().Substring(0, 2));
             }
 
 
