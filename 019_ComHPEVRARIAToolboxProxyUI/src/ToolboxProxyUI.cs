@@ -274,12 +274,12 @@ namespace Com.HP.EVRARIA.ToolboxProxyUI
           string tmpStr = _resmgr.GetString("IDS_TBP_DisconnectMessage");
           if (RightToLeftLayout)
           {
-            MessageBox.Show(tmpStr, _device.FriendlyName.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
+            MessageBox.Show(tmpStr, _device.FriendlyName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
               MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
           }
           else
           {
-            MessageBox.Show(tmpStr, _device.FriendlyName.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(tmpStr, _device.FriendlyName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
           }
           Com.HP.App.HPTools.HPDebug.DebugOutput.WriteLine(tmpStr, 1);
         }
@@ -307,12 +307,12 @@ namespace Com.HP.EVRARIA.ToolboxProxyUI
         {
           if (RightToLeftLayout)
           {
-            MessageBox.Show(_StringGenericError, _device.FriendlyName.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
+            MessageBox.Show(_StringGenericError, _device.FriendlyName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
               MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
           }
           else
           {
-            MessageBox.Show(_StringGenericError, _device.FriendlyName.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(_StringGenericError, _device.FriendlyName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
           }
 
           Com.HP.App.HPTools.HPDebug.DebugOutput.WriteLine(_StringGenericError + "\n" + errorData.errUri, 1);
@@ -369,12 +369,12 @@ namespace Com.HP.EVRARIA.ToolboxProxyUI
               string tmpStr = _resmgr.GetString("IDS_TBP_DisconnectMessage");
               if (RightToLeftLayout)
               {
-                MessageBox.Show(tmpStr, _device.FriendlyName.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
+                MessageBox.Show(tmpStr, _device.FriendlyName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
                   MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
               }
               else
               {
-                MessageBox.Show(tmpStr, _device.FriendlyName.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(tmpStr, _device.FriendlyName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
               }
             }
 
