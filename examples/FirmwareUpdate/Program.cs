@@ -1,4 +1,4 @@
-// Example caller of the firmware updater library (010): downloads a firmware list, picks the
+// Example caller of the firmware updater library (IXVEVO.WebServices.FWUpdater): downloads a firmware list, picks the
 // image of a model, downloads it and sends it to a printer, printing every event.
 //   FirmwareUpdate.exe <firmware list URL> <model> <printer address> [expected update seconds]
 using System;

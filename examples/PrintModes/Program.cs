@@ -1,4 +1,4 @@
-// Example host of the print-modes page (007), in place of the toolbox shell that is not in the
+// Example host of the print-modes page (BeldaFen), in place of the toolbox shell that is not in the
 // checkout: shows the control in a form and prints, for each changed setting, whether Apply is
 // enabled and which paper types the page marks as changed.
 using System;

@@ -1,4 +1,4 @@
-// Example host of the installer wizard (015): it does the part of the installer program that
+// Example host of the installer wizard (IXVEVO.UserInterface.CSI): it does the part of the installer program that
 // loads the wizard plug-in and no more. It hands the wizard a log, the command line, a process
 // starter and the install engine stand-in (stubs/InstallManager), and starts it on an STA thread.
 //   WizardHost.exe [-InstallManagerData=<file>] [-DevConnection=NETWORK -DevIpAddress=<ip>]

@@ -1,7 +1,7 @@
 // STAND-IN for the maker's web services, which cannot be reached from here: the catalog and file
-// transfer SOAP services and the upload endpoint that the install-report uploader (014) calls,
-// the usage-study upload of the scheduler (005) and the firmware files of the firmware updater
-// (010). It serves them on loopback from the data folder (catalog.xml, firmware/) and stores
+// transfer SOAP services and the upload endpoint that the install-report uploader (IXVEVO.CSI.InstallReportUploader) calls,
+// the usage-study upload of the scheduler (Com.HP.EVRARIA.HPLJUTSCH) and the firmware files of the firmware updater
+// (IXVEVO.WebServices.FWUpdater). It serves them on loopback from the data folder (catalog.xml, firmware/) and stores
 // what is uploaded in the data folder's uploads/ and usage/.
 //   mono WebServices.exe <port> [data folder]
 using System;
