@@ -5,14 +5,14 @@ namespace Com.HP.HPXML.DD.LEDMObjects
     /// <summary>
     /// An optional helper class
     /// </summary>
-    public class ShopForSuppliesHelper1 : LedmHelper
+    public class ShopForSuppliesHelper : LedmHelper
     {
         private ShopForSuppliesRequest _shopForSuppliesRequestObj;
 
         /// <summary>
         /// A constructor
         /// </summary>
-        public ShopForSuppliesHelper1(ShopForSuppliesRequest shopForSuppliesRequestObj)
+        public ShopForSuppliesHelper(ShopForSuppliesRequest shopForSuppliesRequestObj)
         {
             _shopForSuppliesRequestObj = shopForSuppliesRequestObj;
         }

@@ -5,7 +5,7 @@ namespace Com.HP.HPXML.DD.LEDMObjects
     /// <summary>
     /// A class to help the client app deal with the Supplies Vars LEDM tree dynamic.
     /// </summary>
-    public class SuppliesVarsDynHelper1 :  LedmHelper
+    public class SuppliesVarsDynHelper :  LedmHelper
     {
         /// <summary>
         /// Holds the tree object passed to the constructor; no copy is made, and a null argument is
@@ -17,7 +17,7 @@ namespace Com.HP.HPXML.DD.LEDMObjects
         /// Helper
         /// </summary>
         /// <param name="suppliesVarsTreeObj">The supplies vars tree object</param>
-        public SuppliesVarsDynHelper1(SuppliesVars suppliesVarsTreeObj)
+        public SuppliesVarsDynHelper(SuppliesVars suppliesVarsTreeObj)
         {
             _suppliesVarsTreeObj = suppliesVarsTreeObj;
         }
